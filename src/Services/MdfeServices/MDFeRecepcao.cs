@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Net;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Web.Services.Protocols;
+using System.Xml;
+
+namespace DordaLia.Services.MdfeServices
+{
+    /// <summary>
+    /// Sends a compressed transport manifest to the national reception service.
+    /// </summary>
+    public class MDFeRecepcao
+    {
+        public static void Recepcao(
+            string p_modeloDocumentoFiscal,
+            bool p_homologacao,
+            string p_uf,
+            X509Certificate2 p_certificado,
+            WebProxy p_proxy,
+            XmlNode p_xmlAEnviar,
+            ref string r_urlServico,
+            ref bool r_semInternet,
+            ref int r_wsTimeOut,
+            ref XmlNode r_respostaWS,
+            ref string r_metodoInvocado)
+        {
+            // Non-numeric text throws FormatException here. A null model becomes 0, which skips
+            // the send below.
+            int modeloDocumento = Convert.ToInt32(p_modeloDocumentoFiscal);
+
+            // The address and the connectivity check come before the model check, so both outputs
+            // are set even when nothing is sent.
+            r_urlServico = p_homologacao == true ? Url.Nacional_MDFe_H_MDFeRecepcao : Url.Nacional_MDFe_P_MDFeRecepcao;
+            r_semInternet = Ping.SemInternet(r_urlServico);
+
+            // Only model 58 is sent. For any other model, r_respostaWS, r_wsTimeOut and
+            // r_metodoInvocado keep their incoming values.
+            if (modeloDocumento == 58 && !r_semInternet)
+            {
+                var WSServico = new MDFeRecepcaoSincWebReference.MDFeRecepcaoSinc();
+
+                var cabec = new MDFeRecepcaoSincWebReference.mdfeCabecMsg();
+
+                cabec.cUF = p_uf;
+                // Every message built by this method carries this header version.
+                cabec.versaoDados = "3.00";
+
+                WSServico.mdfeCabecMsgValue = cabec;
+
+
+                WSServico.SoapVersion = SoapProtocolVersion.Soap12;
+
+
+                WSServico.Url = r_urlServico;
+
+                WSServico.ClientCertificates.Add(p_certificado);
+
+                r_wsTimeOut = WSServico.Timeout;
+
+                if (p_proxy != null)
+                {
+                    WSServico.Proxy = p_proxy;
+                }
+
+
+                // The service receives the document as gzip bytes encoded as base64 text.
+                var xml = CompactarXml(p_xmlAEnviar.OuterXml);
+
+                r_respostaWS =
+                        WSServico.mdfeRecepcao(xml);
+
+                r_metodoInvocado = WSServico.ToString();
+            }
+
+
+        }
+
+
+        public static string DecodeGzip(string str)
+        {
+            byte[] inputGZipBytes = Convert.FromBase64String(str);
+            using (var stream = new MemoryStream())
+            {
+                var length = BitConverter.ToInt32(inputGZipBytes, 0);
+                stream.Write(inputGZipBytes, 0, inputGZipBytes.Length);
+                var buffer = new byte[length];
+                stream.Position = 0;
+                int count;
+                byte[] cnpj;
+
+                using (var gzipStream = new GZipStream(stream, CompressionMode.Decompress))
+                {
+                    count = gzipStream.Read(buffer, 0, buffer.Length);
+                }
+
+                cnpj = new byte[count];
+                Array.Copy(buffer, cnpj, count);
+                var resultadoFinal = Encoding.UTF8.GetString(cnpj);
+                return resultadoFinal;
+            }
+        }
+
+
+        public static string CompactarXml(string str)
+        {
+            byte[] inputStringBytes = Encoding.UTF8.GetBytes(str);
+            using (var stream = new MemoryStream())
+            {
+                // The gzip stream must be closed before ToArray so its trailer is written. Reading
+                // the buffer inside this block would give truncated data.
+                using (var gzipStream = new GZipStream(stream, CompressionMode.Compress))
+                {
+                    gzipStream.Write(inputStringBytes, 0, inputStringBytes.Length);
+                }
+                var resultadoFinal = Convert.ToBase64String(stream.ToArray());
+                return resultadoFinal;
+            }
+        }
+
+    }
+}
