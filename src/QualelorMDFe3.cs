@@ -55,8 +55,7 @@ namespace DordaLia
                 // signing error lands in the catch below and returns null.
                 if (p_contingencia)
                 {
-                    var certStore = new WinCertificatesStore();
-                    var cert = certStore.GetCertificate(p_serieCertificadoDigital.Trim());
+                    var cert = SignXml.WinCertificatesStore.GetCertificate(p_serieCertificadoDigital.Trim());
                     var signature = SignWithCertificate(cert, p_chMDFe, ref p_mensagemErro);
                     // The Base64 text is appended without URL encoding, so any '+', '/' or '=' it
                     // contains goes into the query string as is.
@@ -186,9 +185,7 @@ namespace DordaLia
 
                 #endregion
 
-                var winCertStore = new WinCertificatesStore();
-
-                certificado = winCertStore.GetCertificate(p_numeroSerieCertifDigital.Trim());
+                certificado = SignXml.WinCertificatesStore.GetCertificate(p_numeroSerieCertifDigital.Trim());
                 if (certificado == null)
                 {
                     r_codigoErro = (int)Enums.RetCodes.R_CERTIF_NOT_LOADED;

@@ -327,7 +327,7 @@ namespace DordaLia
         //------------------------------------------------------------------------
         // WinCertificatesStore : busca em CertificatesStore
         //------------------------------------------------------------------------
-        private abstract class WinCertificatesStore
+        internal abstract class WinCertificatesStore
         {
             private const string SINGLE_SPACE = " ";
 

@@ -106,8 +106,7 @@ namespace DordaLia
             #endregion
             else
             {
-                var winCertStore = new WinCertificatesStore();
-                certificado = winCertStore.GetCertificate(p_numeroSerieCertifDigital.Trim());
+                certificado = SignXml.WinCertificatesStore.GetCertificate(p_numeroSerieCertifDigital.Trim());
 
                 if (certificado == null)
                 {
