@@ -1,6 +1,6 @@
 using System;
 
-namespace DordaLia
+namespace DordaLia.Services
 {
     /// <summary>
     /// Addresses of the SEFAZ web services, named server_document_environment_service (H is
