@@ -56,7 +56,7 @@ namespace DordaLia
 
         /// <summary>
         /// QualelorMDFe3 dispatches by these names. MDFeDistribuicaoDFe and QRCode have no case
-        /// there and produce R_INVALID_SERVICENAME when a reply exists.
+        /// there and produce R_INVALID_SERVICENAME.
         /// </summary>
         public enum Servico : int
         {

@@ -72,8 +72,9 @@ namespace DordaLia
         }
 
         /// <summary>
-        /// Encrypts the UTF-8 bytes of the key with the certificate's RSA public key using
-        /// OAEP-SHA1 and returns them as Base64. mensagemErro is cleared only on success.
+        /// Signs the UTF-8 bytes of the key with the certificate's RSA private key (SHA-1,
+        /// PKCS#1 v1.5) and returns the signature as Base64. mensagemErro is cleared only on
+        /// success.
         /// </summary>
         private static string SignWithCertificate(X509Certificate2 certificate, string chMDFe, ref string mensagemErro)
         {
@@ -82,11 +83,11 @@ namespace DordaLia
                 byte[] signature;
                 var data = System.Text.Encoding.UTF8.GetBytes(chMDFe);
 
-                // GetRSAPublicKey returns null for a non-RSA certificate. Encrypt then throws, and
-                // the exception propagates to the caller.
-                using (var rsa = certificate.GetRSAPublicKey())
+                // GetRSAPrivateKey returns null for a non-RSA certificate. SignData then throws,
+                // and the exception propagates to the caller.
+                using (var rsa = certificate.GetRSAPrivateKey())
                 {
-                    signature = rsa.Encrypt(data, System.Security.Cryptography.RSAEncryptionPadding.OaepSHA1);
+                    signature = rsa.SignData(data, System.Security.Cryptography.HashAlgorithmName.SHA1, System.Security.Cryptography.RSASignaturePadding.Pkcs1);
                 }
 
                 mensagemErro = null;
@@ -287,9 +288,10 @@ namespace DordaLia
                 // method then returns an empty string with the code still R_UNKNOWN_ERR.
                 if (!r_semInternet)
                 {
-                    // A null reply becomes a SoapException built here, so the SOAP catch below
-                    // reports it with the service's result text as the fault code name.
-                    if (retornoServicoXML == null)
+                    // A null reply from a service that was called becomes a SoapException built
+                    // here, so the SOAP catch below reports it with the service's result text as
+                    // the fault code name.
+                    if (retornoServicoXML == null && validService)
                     {
                         var faultCode = new XmlQualifiedName(result, "InvokeFailed");
                         SoapFaultSubCode subcode = new SoapFaultSubCode(new XmlQualifiedName(name: "NULL", ns: "Response"));
@@ -306,8 +308,7 @@ namespace DordaLia
                     }
                     else
                     {
-                        // This check is reached only when a reply exists, so an unmatched service
-                        // name with a null reply is reported through the SOAP path instead.
+                        // A name with no case above made no call and is reported here.
                         if (!validService)
                         {
                             r_codigoErro = (int)Enums.RetCodes.R_INVALID_SERVICENAME;

@@ -84,7 +84,8 @@ namespace DordaLia.Services.MdfeServices
             byte[] inputGZipBytes = Convert.FromBase64String(str);
             using (var stream = new MemoryStream())
             {
-                var length = BitConverter.ToInt32(inputGZipBytes, 0);
+                // gzip keeps the uncompressed length in its last four bytes.
+                var length = BitConverter.ToInt32(inputGZipBytes, inputGZipBytes.Length - 4);
                 stream.Write(inputGZipBytes, 0, inputGZipBytes.Length);
                 var buffer = new byte[length];
                 stream.Position = 0;

@@ -1,0 +1,67 @@
+namespace DordaLia.MDFeConsNaoEncWebReference {
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.3761.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Web.Services.WebServiceBindingAttribute(Name="MDFeConsNaoEncSoap12", Namespace="http://www.portalfiscal.inf.br/mdfe/wsdl/MDFeConsNaoEnc")]
+    public partial class MDFeConsNaoEnc : System.Web.Services.Protocols.SoapHttpClientProtocol {
+        
+        private mdfeCabecMsg mdfeCabecMsgValueField;
+        
+        /// <remarks/>
+        public mdfeCabecMsg mdfeCabecMsgValue {
+            get {
+                return this.mdfeCabecMsgValueField;
+            }
+            set {
+                this.mdfeCabecMsgValueField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapHeaderAttribute("mdfeCabecMsgValue")]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.portalfiscal.inf.br/mdfe/wsdl/MDFeConsNaoEnc/mdfeConsNaoEnc", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [return: System.Xml.Serialization.XmlElementAttribute("mdfeConsNaoEncResult", Namespace="http://www.portalfiscal.inf.br/mdfe/wsdl/MDFeConsNaoEnc")]
+        public System.Xml.XmlNode mdfeConsNaoEnc([System.Xml.Serialization.XmlElementAttribute(Namespace="http://www.portalfiscal.inf.br/mdfe/wsdl/MDFeConsNaoEnc")] System.Xml.XmlNode mdfeDadosMsg) {
+            object[] results = this.Invoke("mdfeConsNaoEnc", new object[] {
+                        mdfeDadosMsg});
+            return ((System.Xml.XmlNode)(results[0]));
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.3761.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.portalfiscal.inf.br/mdfe/wsdl/MDFeConsNaoEnc")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.portalfiscal.inf.br/mdfe/wsdl/MDFeConsNaoEnc", IsNullable=false)]
+    public partial class mdfeCabecMsg : System.Web.Services.Protocols.SoapHeader {
+        
+        private string cUFField;
+        
+        private string versaoDadosField;
+        
+        /// <remarks/>
+        public string cUF {
+            get {
+                return this.cUFField;
+            }
+            set {
+                this.cUFField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string versaoDados {
+            get {
+                return this.versaoDadosField;
+            }
+            set {
+                this.versaoDadosField = value;
+            }
+        }
+    }
+}
