@@ -213,11 +213,10 @@ namespace DordaLia
                         }
 
                         // When no name matched, no call was made and retornoServicoXML stays null.
-                        // That case is thrown as the SOAP fault below, not reported as an invalid
-                        // name.
+                        // That case is reported as an invalid name below, not thrown as the SOAP fault.
                         if (!r_semInternet)
                         {
-                            if (retornoServicoXML == null)
+                            if (retornoServicoXML == null && validService)
                             {
                                 var faultCode = new XmlQualifiedName(result, "InvokeFailed");
                                 SoapFaultSubCode subcode = new SoapFaultSubCode(new XmlQualifiedName(name: "NULL", ns: "Response"));
@@ -384,7 +383,7 @@ namespace DordaLia
                 else
                 {
                     // SVRS
-                    if (p_uf == "AC" || p_uf == "AL" || p_uf == "AP" || p_uf == "DF" || p_uf == "ES" || p_uf == "PB" || p_uf == "PI" || p_uf == "RJ" || p_uf == "RN" || p_uf == "RO" || p_uf == "RR" || p_uf == "SC" || p_uf == "SE" || p_uf == "TO")
+                    if (p_uf == "AC" || p_uf == "AL" || p_uf == "AP" || p_uf == "DF" || p_uf == "ES" || p_uf == "PA" || p_uf == "PB" || p_uf == "PI" || p_uf == "RJ" || p_uf == "RN" || p_uf == "RO" || p_uf == "RR" || p_uf == "SC" || p_uf == "SE" || p_uf == "TO")
                     {
                         uf = "SVRS";
                     }

@@ -24,8 +24,6 @@ namespace DordaLia.Services
             // branch sends nothing and leaves every ref argument as the caller passed it.
             if (p_servidor == "AM")
             {
-                // The AM branch never calls Ping.SemInternet. r_semInternet therefore keeps
-                // whatever value the caller passed, and the request is always attempted.
                 DordaLia.WebReferences.NFeRecepcaoEvento.AM.RecepcaoEvento4Soap wsAM = new DordaLia.WebReferences.NFeRecepcaoEvento.AM.RecepcaoEvento4Soap();
                 // SOAP 1.2 is set on the new client before the address and credentials are
                 // applied. Every branch does the same with its own client type.
@@ -57,29 +55,33 @@ namespace DordaLia.Services
                         r_urlServico = Url.AM_NFCe_P_NFeRecepcaoEvento;
                     }
                 }
-#pragma warning disable SYSLIB0014 // Type or member is obsolete
-                // Assigning the address here overrides whatever address the client type carries by
-                // default. The request goes exactly to r_urlServico.
-                wsAM.Url = r_urlServico;
-                // The certificate is attached for TLS client authentication. The client is created
-                // fresh on each call, so the collection holds only this certificate.
-                wsAM.ClientCertificates.Add(p_certificado);
-                // A null proxy leaves the client's default proxy handling in place rather than
-                // clearing it.
-                if (p_proxy != null)
+                r_semInternet = Ping.SemInternet(r_urlServico);
+                if (!r_semInternet)
                 {
-                    wsAM.Proxy = p_proxy;
-                }
-                // The timeout is copied out before the call so the caller already has it if the
-                // call throws, for example to report how long the request was allowed to wait.
-                r_wsTimeOut = wsAM.Timeout;
-                // An exception from the call goes to the caller, and the DisposeWS call below is
-                // then not reached. Disposal runs only when the call returns normally.
-                r_respostaWS = wsAM.nfeRecepcaoEvento(p_xmlAEnviar);
+#pragma warning disable SYSLIB0014 // Type or member is obsolete
+                    // Assigning the address here overrides whatever address the client type carries by
+                    // default. The request goes exactly to r_urlServico.
+                    wsAM.Url = r_urlServico;
+                    // The certificate is attached for TLS client authentication. The client is created
+                    // fresh on each call, so the collection holds only this certificate.
+                    wsAM.ClientCertificates.Add(p_certificado);
+                    // A null proxy leaves the client's default proxy handling in place rather than
+                    // clearing it.
+                    if (p_proxy != null)
+                    {
+                        wsAM.Proxy = p_proxy;
+                    }
+                    // The timeout is copied out before the call so the caller already has it if the
+                    // call throws, for example to report how long the request was allowed to wait.
+                    r_wsTimeOut = wsAM.Timeout;
+                    // An exception from the call goes to the caller, and the DisposeWS call below is
+                    // then not reached. Disposal runs only when the call returns normally.
+                    r_respostaWS = wsAM.nfeRecepcaoEvento(p_xmlAEnviar);
 #pragma warning restore SYSLIB0014 // Type or member is obsolete
-                // The client's ToString text is returned as the record of what was invoked. It is
-                // set only after the call returns.
-                r_metodoInvocado = wsAM.ToString();
+                    // The client's ToString text is returned as the record of what was invoked. It is
+                    // set only after the call returns.
+                    r_metodoInvocado = wsAM.ToString();
+                }
                 DisposeWS(ref wsAM);
                 return;
             }
