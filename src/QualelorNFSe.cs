@@ -27,7 +27,7 @@ namespace DordaLia
                 var xmlAssinado = doc.OuterXml;
 
                 string retorno = null;
-                if (codigoEmpresa == (int)Empresa.IPM)
+                if (codigoEmpresa == (int)ListaEmpresasNFSe.IPM)
                 {
                     retorno = NFSeIPM.EmissaoOuConsultaNFSe(url, homologacao, usuario, senha, xmlAssinado, ref semInternet);
 
@@ -55,7 +55,7 @@ namespace DordaLia
                     return null;
                 }
                 string retorno = null;
-                if (codigoEmpresa == (int)Empresa.IPM)
+                if (codigoEmpresa == (int)ListaEmpresasNFSe.IPM)
                 {
                     retorno = NFSeIPM.EmissaoOuConsultaNFSe(url, homologacao, usuario, senha, xmlAssinado, ref semInternet);                    
                     

@@ -137,7 +137,7 @@ namespace DordaLia
                         rps.Attributes["Id"].Value = "RPS_1";
                     }
 
-                    if (!signedXml.FirstChild.Name.Equals(elemSign.Name))
+                    if (!signedXml.DocumentElement.Name.Equals(elemSign.Name))
                     {
                         elemSign.ParentNode.InsertAfter(signedXml.ImportNode(signature, true), elemSign);
                     }
@@ -338,7 +338,7 @@ namespace DordaLia
                 store.Open(OpenFlags.ReadOnly);
                 try
                 {
-                    RetVal = store.Certificates;
+                    RetVal = new X509Certificate2Collection(store.Certificates);
                 }
                 finally
                 {
