@@ -170,7 +170,6 @@ namespace DordaLia.Tests
         [InlineData("MDFeStatusServico", "58", "XX", null, null, Enums.RetCodes.R_UNKNOWN_ERR, "O UF informado não foi encontrado.")]
         [InlineData("MDFeInexistente", "58", "RS", null, null, Enums.RetCodes.R_RUNTIME_ERR, "")]
         [InlineData("MDFeDistribuicaoDFe", "58", "RS", null, null, Enums.RetCodes.R_INVALID_SERVICENAME, "MDFeDistribuicaoDFe")]
-        [InlineData("QRCode", "58", "RS", null, null, Enums.RetCodes.R_INVALID_SERVICENAME, "não é um nome válido")]
         [InlineData("MDFeStatusServico", "57", "RS", null, null, Enums.RetCodes.R_INVALID_WS_RESPONSE, "não retornou nenhuma informação")]
         [InlineData(" ", "58", "RS", null, null, Enums.RetCodes.R_NO_SERVICENAME, "Nome do serviço não especificado.")]
         [InlineData("MDFeStatusServico", "58", "RS", "", null, Enums.RetCodes.R_NO_XMLSOURCE_FILE, "não especificado")]

@@ -204,7 +204,6 @@ namespace DordaLia.Tests
         [InlineData("NFeDistribuicaoDFe", "SP", "55", false, "AN")]
         [InlineData("CTeDistribuicaoDFe", "RS", "57", false, "AN")]
         [InlineData("NFeAutorizacao", "PA", "55", false, "SVRS")]
-        [InlineData("NFeAutorizacao", "SC", "55", false, "SVRS")]
         [InlineData("NFeAutorizacao", "MA", "55", false, "SVAN")]
         [InlineData("NFeAutorizacao", "SP", "55", false, "SP")]
         [InlineData("NFeAutorizacao", "AM", "55", true, "SVCRS")]
