@@ -48,10 +48,8 @@ namespace DordaLia.Stubs
         // The operation is the last segment of the SOAP 1.2 action in the content type.
         private static string Operacao(HttpListenerContext ctx)
         {
-            string tipo = ctx.Request.ContentType ?? "";
-            int i = tipo.IndexOf("action=", StringComparison.OrdinalIgnoreCase);
-            string acao = i < 0 ? ctx.Request.Headers["SOAPAction"] ?? "" : tipo.Substring(i + 7).Split(';')[0];
-            acao = acao.Trim().Trim('"');
+            string tipo = ctx.Request.ContentType;
+            string acao = tipo.Substring(tipo.IndexOf("action=", StringComparison.OrdinalIgnoreCase) + 7).Split(';')[0].Trim().Trim('"');
             return acao.Substring(acao.LastIndexOf('/') + 1);
         }
 
