@@ -57,9 +57,8 @@ namespace DordaLia
                 {
                     var cert = SignXml.WinCertificatesStore.GetCertificate(p_serieCertificadoDigital.Trim());
                     var signature = SignWithCertificate(cert, p_chMDFe, ref p_mensagemErro);
-                    // The Base64 text is appended without URL encoding, so any '+', '/' or '=' it
-                    // contains goes into the query string as is.
-                    urlQrCode += $"&sign={signature}";
+                    // The Base64 text is URL-encoded, so its '+', '/' and '=' survive the query string.
+                    urlQrCode += $"&sign={Uri.EscapeDataString(signature)}";
                 }
             }
             catch (Exception)
@@ -162,7 +161,7 @@ namespace DordaLia
                 if (!File.Exists(p_arquivoXMLAssinado.Trim()))
                 {
                     r_codigoErro = (int)Enums.RetCodes.R_NO_XMLSOURCE_FILE;
-                    r_mensagemErro = string.Format("Arquivo XML de origem não encontrado, ou você não tem direitos suficientes.\\r\\n(Arquivo: {0}).", p_arquivoXMLAssinado.Trim());
+                    r_mensagemErro = string.Format("Arquivo XML de origem não encontrado, ou você não tem direitos suficientes.\r\n(Arquivo: {0}).", p_arquivoXMLAssinado.Trim());
                     return returnValue;
                 }
                 UInt16 nCodigoUF;

@@ -109,6 +109,13 @@ namespace DordaLia
                 foreach (XmlNode elemSign in lista)
                 {
                     iRet++;
+                    // The IPM Id is set before the Id is read and the digest computed, so the signature covers it.
+                    if (assinaturaIPM)
+                    {
+                        XmlNode rps = signedXml.SelectNodes("//Rps")[0].ChildNodes[0];
+                        string value = string.Empty;
+                        rps.Attributes["Id"].Value = "RPS_1";
+                    }
                     Value = GetIDAttribute(elemSign.Attributes);
                     if (Value.Trim() == string.Empty)
                     {
@@ -129,13 +136,6 @@ namespace DordaLia
 
                     // Append the element to the XML document.
                     signature = signedXmlInstance.GetXml();
-
-                    if (assinaturaIPM)
-                    {
-                        XmlNode rps = signedXml.SelectNodes("//Rps")[0].ChildNodes[0];
-                        string value = string.Empty;
-                        rps.Attributes["Id"].Value = "RPS_1";
-                    }
 
                     if (!signedXml.DocumentElement.Name.Equals(elemSign.Name))
                     {

@@ -96,7 +96,7 @@ namespace DordaLia
             else if (!File.Exists(p_arquivoXMLAssinado.Trim()))
             {
                 r_codigoErro = (int)Enums.RetCodes.R_NO_XMLSOURCE_FILE;
-                r_mensagemErro = string.Format("Arquivo XML de origem não encontrado, ou você não tem direitos suficientes.\\r\\n(Arquivo: {0}).", p_arquivoXMLAssinado.Trim());
+                r_mensagemErro = string.Format("Arquivo XML de origem não encontrado, ou você não tem direitos suficientes.\r\n(Arquivo: {0}).", p_arquivoXMLAssinado.Trim());
             }
             else if (p_numeroSerieCertifDigital.Trim() == string.Empty)
             {

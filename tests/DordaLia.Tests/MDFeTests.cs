@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
@@ -152,7 +153,8 @@ namespace DordaLia.Tests
             string url = QualelorMDFe3.GetCompleteUrl(chave, false, true, Ambiente.Serie, ref semInternet, ref mensagem);
             Assert.StartsWith("https://dfe-portal.svrs.rs.gov.br/Mdfe/QrCode?chMDFe=" + chave + "&tpAmb=1&sign=", url);
             Assert.Null(mensagem);
-            byte[] assinatura = Convert.FromBase64String(url.Substring(url.IndexOf("&sign=") + 6));
+            // Read back as a query string is: '+' would turn into a space.
+            byte[] assinatura = Convert.FromBase64String(WebUtility.UrlDecode(url.Substring(url.IndexOf("&sign=") + 6)));
             using (var rsa = SignXml.WinCertificatesStore.GetCertificate(Ambiente.Serie).GetRSAPublicKey())
                 Assert.True(rsa.VerifyData(Encoding.UTF8.GetBytes(chave), assinatura, HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1));
         }

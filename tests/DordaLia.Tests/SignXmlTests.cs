@@ -18,13 +18,16 @@ namespace DordaLia.Tests
             return assinatura.ParentNode;
         }
 
-        [Fact]
-        public void AddXmlSignatureXmlValue_assina_o_elemento_pelo_Id()
+        [Theory]
+        [InlineData(false, "rps42")]
+        [InlineData(true, "RPS_1")] // IPM: the Id is renamed, and the signature covers the new one
+        public void AddXmlSignatureXmlValue_assina_o_elemento_pelo_Id(bool ipm, string id)
         {
-            string assinado = SignXml.AddXmlSignatureXmlValue("InfRps", Ambiente.Serie, false,
+            string assinado = SignXml.AddXmlSignatureXmlValue("InfRps", Ambiente.Serie, ipm,
                 "<EnviarLoteRps><Rps><InfRps Id=\"rps42\"><Numero>42</Numero></InfRps></Rps></EnviarLoteRps>");
             Assert.Equal("Rps", Verificar(assinado).Name);
-            Assert.Contains("URI=\"#rps42\"", assinado);
+            Assert.Contains("<InfRps Id=\"" + id + "\">", assinado);
+            Assert.Contains("URI=\"#" + id + "\"", assinado);
         }
 
         [Theory]

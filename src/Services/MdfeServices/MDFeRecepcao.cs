@@ -89,12 +89,17 @@ namespace DordaLia.Services.MdfeServices
                 stream.Write(inputGZipBytes, 0, inputGZipBytes.Length);
                 var buffer = new byte[length];
                 stream.Position = 0;
-                int count;
+                int count = 0;
+                int lidos;
                 byte[] cnpj;
 
+                // A single Read may return only part of the data, so it reads until the end.
                 using (var gzipStream = new GZipStream(stream, CompressionMode.Decompress))
                 {
-                    count = gzipStream.Read(buffer, 0, buffer.Length);
+                    while (count < buffer.Length && (lidos = gzipStream.Read(buffer, count, buffer.Length - count)) > 0)
+                    {
+                        count += lidos;
+                    }
                 }
 
                 cnpj = new byte[count];
