@@ -67,6 +67,10 @@ namespace DordaLia.MDFeRecepcaoSincWebReference {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.3761.0")]
+    public delegate void mdfeRecepcaoCompletedEventHandler(object sender, mdfeRecepcaoCompletedEventArgs e);
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.3761.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class mdfeRecepcaoCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
