@@ -21,17 +21,14 @@ namespace DordaLia
             XmlDocument signedXml = null;
             XmlNodeList lista = null;
             Reference reference;
-            XmlDsigC14NTransform signEnveloped = null;
+            XmlDsigC14NTransform transformC14N = null;
             XmlDsigEnvelopedSignatureTransform transformEnveloped = null;
             KeyInfo keyInfo = null;
             XmlElement signature;
             KeyInfoX509Data ki509Data = null;
             X509IncludeOption x509IncludeOption = X509IncludeOption.EndCertOnly;
             string retStruct = string.Empty;
-            string Value = string.Empty;
-            string LogText = string.Empty;
-            int iRet = 0;
-            string RetVal = string.Empty;
+            string idValue = string.Empty;
 
             try
             {
@@ -79,13 +76,11 @@ namespace DordaLia
                     string AvisoDatas = string.Format("Certificado [{0}] expirou ou não é válido ainda. Período Válido: {1:yyyy'-'MM'-'dd HH':'mm':'ss} até {2:yyyy'-'MM'-'dd HH':'mm':'ss}.", CertLocation.Trim(), cert.NotBefore, cert.NotAfter);
                 }
 
-                string dataExpiracao = string.Format("{0:dd'/'MM'/'yyyy' 'HH':'mm':'ss','fff}", cert.NotAfter);
-
                 // Get the Public/Private key pair.
                 prvKey = (RSA)cert.PrivateKey;
 
                 // Prepare for SignedXml. 
-                signEnveloped = new XmlDsigC14NTransform();  // Signature canonicalization method  #IN-REDESIM 2019
+                transformC14N = new XmlDsigC14NTransform();  // Signature canonicalization method  #IN-REDESIM 2019
                 transformEnveloped = new XmlDsigEnvelopedSignatureTransform();
             
                 // Prepara o certificado
@@ -105,19 +100,16 @@ namespace DordaLia
                     return retStruct;
                 }
 
-                iRet = 0;
                 foreach (XmlNode elemSign in lista)
                 {
-                    iRet++;
                     // The IPM Id is set before the Id is read and the digest computed, so the signature covers it.
                     if (assinaturaIPM)
                     {
                         XmlNode rps = signedXml.SelectNodes("//Rps")[0].ChildNodes[0];
-                        string value = string.Empty;
                         rps.Attributes["Id"].Value = "RPS_1";
                     }
-                    Value = GetIDAttribute(elemSign.Attributes);
-                    if (Value.Trim() == string.Empty)
+                    idValue = GetIDAttribute(elemSign.Attributes);
+                    if (idValue.Trim() == string.Empty)
                     {
                         return retStruct;
                     }
@@ -125,11 +117,11 @@ namespace DordaLia
                     RpsSignXml signedXmlInstance = new RpsSignXml(signedXml, XMLElemName.Trim());
                     signedXmlInstance.SigningKey = prvKey;
 
-                    reference = new Reference("#" + Value);
+                    reference = new Reference("#" + idValue);
 
                     // Add the "enveloped" transformation to the reference
                     reference.AddTransform(transformEnveloped); // XmlDsigEnvelopedSignatureTransform transformEnveloped
-                    reference.AddTransform(signEnveloped); // XmlDsigC14NTransform signEnveloped  #IN-REDESIM 2019
+                    reference.AddTransform(transformC14N); // XmlDsigC14NTransform transformC14N  #IN-REDESIM 2019
                     signedXmlInstance.AddReference(reference);
                     signedXmlInstance.KeyInfo = keyInfo;
                     signedXmlInstance.ComputeSignature();
@@ -148,7 +140,7 @@ namespace DordaLia
                     return signedXml.OuterXml;
                 }
             }
-            catch (System.Exception ex1)
+            catch (System.Exception)
             {
                 retStruct = string.Empty;
             }
@@ -317,10 +309,10 @@ namespace DordaLia
                 DateTime before = Utils.DTCoalesce(Cert.NotBefore, Utils.GetMinDate());
                 DateTime post = Utils.DTCoalesce(Cert.NotAfter, Utils.GetMaxDate());
                 post = Utils.GetOnlyDatePart(post);
-                bool has1 = (DateTime.Now > before);
-                bool has2 = (DateTime.Now < post);
+                bool started = (DateTime.Now > before);
+                bool notExpired = (DateTime.Now < post);
 
-                return (has1 && has2);
+                return (started && notExpired);
             }
         }
 
