@@ -77,25 +77,18 @@ namespace DordaLia
         /// </summary>
         private static string SignWithCertificate(X509Certificate2 certificate, string chMDFe, ref string mensagemErro)
         {
-            try
-            {
-                byte[] signature;
-                var data = System.Text.Encoding.UTF8.GetBytes(chMDFe);
+            byte[] signature;
+            var data = System.Text.Encoding.UTF8.GetBytes(chMDFe);
 
-                // GetRSAPrivateKey returns null for a non-RSA certificate. SignData then throws,
-                // and the exception propagates to the caller.
-                using (var rsa = certificate.GetRSAPrivateKey())
-                {
-                    signature = rsa.SignData(data, System.Security.Cryptography.HashAlgorithmName.SHA1, System.Security.Cryptography.RSASignaturePadding.Pkcs1);
-                }
-
-                mensagemErro = null;
-                return Convert.ToBase64String(signature);
-            }
-            catch (Exception)
+            // GetRSAPrivateKey returns null for a non-RSA certificate. SignData then throws,
+            // and the exception propagates to the caller.
+            using (var rsa = certificate.GetRSAPrivateKey())
             {
-                throw;
+                signature = rsa.SignData(data, System.Security.Cryptography.HashAlgorithmName.SHA1, System.Security.Cryptography.RSASignaturePadding.Pkcs1);
             }
+
+            mensagemErro = null;
+            return Convert.ToBase64String(signature);
         }
 
         /// <summary>
@@ -118,10 +111,9 @@ namespace DordaLia
                 ref string r_mensagemErro)
         {
             // This sets a process-wide static, so every later request in the process uses these
-            // protocols. The value 12288 is the TLS 1.3 flag, which the framework enum does not
-            // name.
+            // protocols.
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12
-                                                 | (SecurityProtocolType)12288; // TLS 1.3
+                                                 | SecurityProtocolType.Tls13;
 
             X509Certificate2 certificado = null;
             XmlDocument arqRetornoXML = null;
