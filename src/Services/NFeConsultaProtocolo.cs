@@ -459,15 +459,15 @@ namespace DordaLia.Services
                     r_wsTimeOut = MS.Timeout;
 
                     //Enviar a solicitação para o webservice
-                    WebReferences.NFeConsultaProtocolo.MS.nfeResultMsg wsProxy = new WebReferences.NFeConsultaProtocolo.MS.nfeResultMsg();
+                    WebReferences.NFeConsultaProtocolo.MS.nfeResultMsg nfeResultMsgObj = new WebReferences.NFeConsultaProtocolo.MS.nfeResultMsg();
                     // The MS proxy does not take a bare XmlNode. The request has to be placed in
                     // the first slot of the Any array of an nfeResultMsg wrapper, and nothing else
                     // in the wrapper is set here.
-                    wsProxy.Any[0] = p_xmlAEnviar;
+                    nfeResultMsgObj.Any[0] = p_xmlAEnviar;
                     // The MS reply also comes back wrapped. The response node is read from the
                     // first element of result.Any, so a reply whose Any holds no element makes the
                     // indexing below throw instead of returning an empty response.
-                    WebReferences.NFeConsultaProtocolo.MS.nfeResultMsg1 result = MS.nfeConsultaNF(wsProxy);
+                    WebReferences.NFeConsultaProtocolo.MS.nfeResultMsg1 result = MS.nfeConsultaNF(nfeResultMsgObj);
 
                     //Definir o XML de resposta
                     r_respostaWS = result.Any[0];

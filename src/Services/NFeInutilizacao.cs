@@ -35,10 +35,10 @@ namespace DordaLia.Services
             {
                 // Each server has its own generated client type. So each branch declares its own
                 // variable and disposes it through the matching DisposeWS overload.
-                DordaLia.WebReferences.NFeInutilizacao.AM.NfeInutilizacao4Soap wcfNFeInutilizacao4 = new WebReferences.NFeInutilizacao.AM.NfeInutilizacao4Soap();
+                DordaLia.WebReferences.NFeInutilizacao.AM.NfeInutilizacao4Soap wsObj = new WebReferences.NFeInutilizacao.AM.NfeInutilizacao4Soap();
                 // Set before any request is made, and every branch sets the same version, so all
                 // of these services are called with SOAP 1.2 envelopes.
-                wcfNFeInutilizacao4.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
+                wsObj.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
 
                 #region url ambos os servicos
                 // Only the exact string "55" selects the NFe URL. Every other model code,
@@ -80,16 +80,16 @@ namespace DordaLia.Services
                     // Overrides whatever URL the generated client was built with. The endpoint
                     // therefore always comes from the constants selected above and matches the one
                     // just checked for connectivity.
-                    wcfNFeInutilizacao4.Url = r_urlServico;
+                    wsObj.Url = r_urlServico;
                     // The client was created just above, so this collection holds only this
                     // certificate, which is presented for TLS client authentication to the
                     // service. The certificate is expected to be non-null.
-                    wcfNFeInutilizacao4.ClientCertificates.Add(p_certificado);
+                    wsObj.ClientCertificates.Add(p_certificado);
                     // A null proxy leaves the client's own proxy setting in place rather than
                     // clearing it.
                     if (p_proxy != null)
                     {
-                        wcfNFeInutilizacao4.Proxy = p_proxy;
+                        wsObj.Proxy = p_proxy;
                     }
 
                     // This is read before the call and never changed in this method, so it reports
@@ -97,28 +97,28 @@ namespace DordaLia.Services
                     // parameters, this value, r_urlServico and r_semInternet are already in the
                     // caller's variables if the call below throws. r_respostaWS and
                     // r_metodoInvocado are not.
-                    r_wsTimeOut = wcfNFeInutilizacao4.Timeout;
+                    r_wsTimeOut = wsObj.Timeout;
 
                     // Blocks until the reply arrives or the client's timeout elapses. A SOAP fault
                     // or transport failure surfaces here as an exception, and nothing in this
                     // method catches it.
-                    r_respostaWS = wcfNFeInutilizacao4.nfeInutilizacaoNF(p_xmlAEnviar);
+                    r_respostaWS = wsObj.nfeInutilizacaoNF(p_xmlAEnviar);
                     // Only reached when the call returned without throwing. It records the
                     // client's text form, which tells the caller which generated client handled
                     // the request.
-                    r_metodoInvocado = wcfNFeInutilizacao4.ToString();
+                    r_metodoInvocado = wsObj.ToString();
                 }
 
                 // Runs whether or not the request was sent, so the client is also disposed when
                 // the connectivity check failed.
-                DisposeWS(ref wcfNFeInutilizacao4);
+                DisposeWS(ref wsObj);
             }
             else if (p_servidor == "BA")
             {
                 // Same steps as the AM branch: pick the URL, check connectivity, configure the
                 // client, call, then dispose. Only the client type and the URL constants differ.
-                DordaLia.WebReferences.NFeInutilizacao.BA.NFeInutilizacao4 wcfNFeInutilizacao4 = new WebReferences.NFeInutilizacao.BA.NFeInutilizacao4();
-                wcfNFeInutilizacao4.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
+                DordaLia.WebReferences.NFeInutilizacao.BA.NFeInutilizacao4 wsObj = new WebReferences.NFeInutilizacao.BA.NFeInutilizacao4();
+                wsObj.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
 
                 #region url ambos os servicos
                 if (p_modeloDocumentoFiscal == "55")
@@ -148,25 +148,25 @@ namespace DordaLia.Services
                 r_semInternet = Ping.SemInternet(r_urlServico);
                 if (!r_semInternet)
                 {
-                    wcfNFeInutilizacao4.Url = r_urlServico;
-                    wcfNFeInutilizacao4.ClientCertificates.Add(p_certificado);
+                    wsObj.Url = r_urlServico;
+                    wsObj.ClientCertificates.Add(p_certificado);
                     if (p_proxy != null)
                     {
-                        wcfNFeInutilizacao4.Proxy = p_proxy;
+                        wsObj.Proxy = p_proxy;
                     }
 
-                    r_wsTimeOut = wcfNFeInutilizacao4.Timeout;
+                    r_wsTimeOut = wsObj.Timeout;
 
-                    r_respostaWS = wcfNFeInutilizacao4.nfeInutilizacaoNF(p_xmlAEnviar);
-                    r_metodoInvocado = wcfNFeInutilizacao4.ToString();
+                    r_respostaWS = wsObj.nfeInutilizacaoNF(p_xmlAEnviar);
+                    r_metodoInvocado = wsObj.ToString();
                 }
 
-                DisposeWS(ref wcfNFeInutilizacao4);
+                DisposeWS(ref wsObj);
             }
             else if (p_servidor == "CE")
             {
-                DordaLia.WebReferences.NFeInutilizacao.CE.NFeInutilizacao4 wcfNFeInutilizacao4 = new WebReferences.NFeInutilizacao.CE.NFeInutilizacao4();
-                wcfNFeInutilizacao4.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
+                DordaLia.WebReferences.NFeInutilizacao.CE.NFeInutilizacao4 wsObj = new WebReferences.NFeInutilizacao.CE.NFeInutilizacao4();
+                wsObj.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
 
                 #region url ambos os servicos
                 if (p_modeloDocumentoFiscal == "55")
@@ -196,25 +196,25 @@ namespace DordaLia.Services
                 r_semInternet = Ping.SemInternet(r_urlServico);
                 if (!r_semInternet)
                 {
-                    wcfNFeInutilizacao4.Url = r_urlServico;
-                    wcfNFeInutilizacao4.ClientCertificates.Add(p_certificado);
+                    wsObj.Url = r_urlServico;
+                    wsObj.ClientCertificates.Add(p_certificado);
                     if (p_proxy != null)
                     {
-                        wcfNFeInutilizacao4.Proxy = p_proxy;
+                        wsObj.Proxy = p_proxy;
                     }
 
-                    r_wsTimeOut = wcfNFeInutilizacao4.Timeout;
+                    r_wsTimeOut = wsObj.Timeout;
 
-                    r_respostaWS = wcfNFeInutilizacao4.nfeInutilizacaoNF(p_xmlAEnviar);
-                    r_metodoInvocado = wcfNFeInutilizacao4.ToString();
+                    r_respostaWS = wsObj.nfeInutilizacaoNF(p_xmlAEnviar);
+                    r_metodoInvocado = wsObj.ToString();
                 }
 
-                DisposeWS(ref wcfNFeInutilizacao4);
+                DisposeWS(ref wsObj);
             }
             else if (p_servidor == "GO")
             {
-                DordaLia.WebReferences.NFeInutilizacao.GO.NFeInutilizacao4 wcfNFeInutilizacao4 = new WebReferences.NFeInutilizacao.GO.NFeInutilizacao4();
-                wcfNFeInutilizacao4.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
+                DordaLia.WebReferences.NFeInutilizacao.GO.NFeInutilizacao4 wsObj = new WebReferences.NFeInutilizacao.GO.NFeInutilizacao4();
+                wsObj.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
 
                 #region url ambos os servicos
                 if (p_modeloDocumentoFiscal == "55")
@@ -244,26 +244,26 @@ namespace DordaLia.Services
                 r_semInternet = Ping.SemInternet(r_urlServico);
                 if (!r_semInternet)
                 {
-                    wcfNFeInutilizacao4.Url = r_urlServico;
-                    wcfNFeInutilizacao4.ClientCertificates.Add(p_certificado);
+                    wsObj.Url = r_urlServico;
+                    wsObj.ClientCertificates.Add(p_certificado);
                     if (p_proxy != null)
                     {
-                        wcfNFeInutilizacao4.Proxy = p_proxy;
+                        wsObj.Proxy = p_proxy;
                     }
 
-                    r_wsTimeOut = wcfNFeInutilizacao4.Timeout;
+                    r_wsTimeOut = wsObj.Timeout;
 
-                    r_respostaWS = wcfNFeInutilizacao4.nfeInutilizacaoNF(p_xmlAEnviar);
-                    r_metodoInvocado = wcfNFeInutilizacao4.ToString();
+                    r_respostaWS = wsObj.nfeInutilizacaoNF(p_xmlAEnviar);
+                    r_metodoInvocado = wsObj.ToString();
                 }
 
-                DisposeWS(ref wcfNFeInutilizacao4);
+                DisposeWS(ref wsObj);
             }
             else if (p_servidor == "MG")
             {
                 // Same steps as the AM branch, except for the operation name called below.
-                DordaLia.WebReferences.NFeInutilizacao.MG.NFeInutilizacao4 wcfNFeInutilizacao4 = new WebReferences.NFeInutilizacao.MG.NFeInutilizacao4();
-                wcfNFeInutilizacao4.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
+                DordaLia.WebReferences.NFeInutilizacao.MG.NFeInutilizacao4 wsObj = new WebReferences.NFeInutilizacao.MG.NFeInutilizacao4();
+                wsObj.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
 
                 #region url ambos os servicos
                 if (p_modeloDocumentoFiscal == "55")
@@ -293,30 +293,30 @@ namespace DordaLia.Services
                 r_semInternet = Ping.SemInternet(r_urlServico);
                 if (!r_semInternet)
                 {
-                    wcfNFeInutilizacao4.Url = r_urlServico;
-                    wcfNFeInutilizacao4.ClientCertificates.Add(p_certificado);
+                    wsObj.Url = r_urlServico;
+                    wsObj.ClientCertificates.Add(p_certificado);
                     if (p_proxy != null)
                     {
-                        wcfNFeInutilizacao4.Proxy = p_proxy;
+                        wsObj.Proxy = p_proxy;
                     }
 
-                    r_wsTimeOut = wcfNFeInutilizacao4.Timeout;
+                    r_wsTimeOut = wsObj.Timeout;
 
                     // The MG client names the operation nfeInutilizacao4 rather than
                     // nfeInutilizacaoNF. Like the other plain branches, it takes the XmlNode as is
                     // and its reply is stored as an XmlNode.
-                    r_respostaWS = wcfNFeInutilizacao4.nfeInutilizacao4(p_xmlAEnviar);
-                    r_metodoInvocado = wcfNFeInutilizacao4.ToString();
+                    r_respostaWS = wsObj.nfeInutilizacao4(p_xmlAEnviar);
+                    r_metodoInvocado = wsObj.ToString();
                 }
 
-                DisposeWS(ref wcfNFeInutilizacao4);
+                DisposeWS(ref wsObj);
             }
             else if (p_servidor == "MS")
             {
                 // Same URL selection and connectivity check as the other branches. Only the
                 // request and reply handling differ, as shown below.
-                DordaLia.WebReferences.NFeInutilizacao.MS.NFeInutilizacao4 wcfNFeInutilizacao4 = new WebReferences.NFeInutilizacao.MS.NFeInutilizacao4();
-                wcfNFeInutilizacao4.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
+                DordaLia.WebReferences.NFeInutilizacao.MS.NFeInutilizacao4 wsObj = new WebReferences.NFeInutilizacao.MS.NFeInutilizacao4();
+                wsObj.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
 
                 #region url ambos os servicos
                 if (p_modeloDocumentoFiscal == "55")
@@ -346,14 +346,14 @@ namespace DordaLia.Services
                 r_semInternet = Ping.SemInternet(r_urlServico);
                 if (!r_semInternet)
                 {
-                    wcfNFeInutilizacao4.Url = r_urlServico;
-                    wcfNFeInutilizacao4.ClientCertificates.Add(p_certificado);
+                    wsObj.Url = r_urlServico;
+                    wsObj.ClientCertificates.Add(p_certificado);
                     if (p_proxy != null)
                     {
-                        wcfNFeInutilizacao4.Proxy = p_proxy;
+                        wsObj.Proxy = p_proxy;
                     }
 
-                    r_wsTimeOut = wcfNFeInutilizacao4.Timeout;
+                    r_wsTimeOut = wsObj.Timeout;
 
                     // The MS client does not take the XmlNode directly. It takes a request wrapper
                     // and returns a response wrapper of a different type, and both carry the
@@ -363,22 +363,22 @@ namespace DordaLia.Services
                     // the wrapper's constructor having created that array.
                     req.Any[0] = p_xmlAEnviar;
 
-                    WebReferences.NFeInutilizacao.MS.nfeResultMsg1 response = wcfNFeInutilizacao4.nfeInutilizacaoNF(req);
+                    WebReferences.NFeInutilizacao.MS.nfeResultMsg1 response = wsObj.nfeInutilizacaoNF(req);
 
                     // Only the first element of the reply is returned to the caller, so any
                     // further elements in Any are dropped.
                     r_respostaWS = response.Any[0];
-                    r_metodoInvocado = wcfNFeInutilizacao4.ToString();
+                    r_metodoInvocado = wsObj.ToString();
                 }
 
-                DisposeWS(ref wcfNFeInutilizacao4);
+                DisposeWS(ref wsObj);
             }
             else if (p_servidor == "MT")
             {
                 // Same steps as the AM branch. This client type name differs in case from most of
                 // the others and must be written exactly as it stands.
-                DordaLia.WebReferences.NFeInutilizacao.MT.NfeInutilizacao4 wcfNFeInutilizacao4 = new WebReferences.NFeInutilizacao.MT.NfeInutilizacao4();
-                wcfNFeInutilizacao4.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
+                DordaLia.WebReferences.NFeInutilizacao.MT.NfeInutilizacao4 wsObj = new WebReferences.NFeInutilizacao.MT.NfeInutilizacao4();
+                wsObj.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
 
                 #region url ambos os servicos
                 if (p_modeloDocumentoFiscal == "55")
@@ -408,25 +408,25 @@ namespace DordaLia.Services
                 r_semInternet = Ping.SemInternet(r_urlServico);
                 if (!r_semInternet)
                 {
-                    wcfNFeInutilizacao4.Url = r_urlServico;
-                    wcfNFeInutilizacao4.ClientCertificates.Add(p_certificado);
+                    wsObj.Url = r_urlServico;
+                    wsObj.ClientCertificates.Add(p_certificado);
                     if (p_proxy != null)
                     {
-                        wcfNFeInutilizacao4.Proxy = p_proxy;
+                        wsObj.Proxy = p_proxy;
                     }
 
-                    r_wsTimeOut = wcfNFeInutilizacao4.Timeout;
+                    r_wsTimeOut = wsObj.Timeout;
 
-                    r_respostaWS = wcfNFeInutilizacao4.nfeInutilizacaoNF(p_xmlAEnviar);
-                    r_metodoInvocado = wcfNFeInutilizacao4.ToString();
+                    r_respostaWS = wsObj.nfeInutilizacaoNF(p_xmlAEnviar);
+                    r_metodoInvocado = wsObj.ToString();
                 }
 
-                DisposeWS(ref wcfNFeInutilizacao4);
+                DisposeWS(ref wsObj);
             }
             else if (p_servidor == "PE")
             {
-                DordaLia.WebReferences.NFeInutilizacao.PE.NFeInutilizacao4 wcfNFeInutilizacao4 = new WebReferences.NFeInutilizacao.PE.NFeInutilizacao4();
-                wcfNFeInutilizacao4.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
+                DordaLia.WebReferences.NFeInutilizacao.PE.NFeInutilizacao4 wsObj = new WebReferences.NFeInutilizacao.PE.NFeInutilizacao4();
+                wsObj.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
 
                 #region url ambos os servicos
                 if (p_modeloDocumentoFiscal == "55")
@@ -456,25 +456,25 @@ namespace DordaLia.Services
                 r_semInternet = Ping.SemInternet(r_urlServico);
                 if (!r_semInternet)
                 {
-                    wcfNFeInutilizacao4.Url = r_urlServico;
-                    wcfNFeInutilizacao4.ClientCertificates.Add(p_certificado);
+                    wsObj.Url = r_urlServico;
+                    wsObj.ClientCertificates.Add(p_certificado);
                     if (p_proxy != null)
                     {
-                        wcfNFeInutilizacao4.Proxy = p_proxy;
+                        wsObj.Proxy = p_proxy;
                     }
 
-                    r_wsTimeOut = wcfNFeInutilizacao4.Timeout;
+                    r_wsTimeOut = wsObj.Timeout;
 
-                    r_respostaWS = wcfNFeInutilizacao4.nfeInutilizacaoNF(p_xmlAEnviar);
-                    r_metodoInvocado = wcfNFeInutilizacao4.ToString();
+                    r_respostaWS = wsObj.nfeInutilizacaoNF(p_xmlAEnviar);
+                    r_metodoInvocado = wsObj.ToString();
                 }
 
-                DisposeWS(ref wcfNFeInutilizacao4);
+                DisposeWS(ref wsObj);
             }
             else if (p_servidor == "PR")
             {
-                DordaLia.WebReferences.NFeInutilizacao.PR.NFeInutilizacao4 wcfNFeInutilizacao4 = new WebReferences.NFeInutilizacao.PR.NFeInutilizacao4();
-                wcfNFeInutilizacao4.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
+                DordaLia.WebReferences.NFeInutilizacao.PR.NFeInutilizacao4 wsObj = new WebReferences.NFeInutilizacao.PR.NFeInutilizacao4();
+                wsObj.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
 
                 #region url ambos os servicos
                 if (p_modeloDocumentoFiscal == "55")
@@ -504,25 +504,25 @@ namespace DordaLia.Services
                 r_semInternet = Ping.SemInternet(r_urlServico);
                 if (!r_semInternet)
                 {
-                    wcfNFeInutilizacao4.Url = r_urlServico;
-                    wcfNFeInutilizacao4.ClientCertificates.Add(p_certificado);
+                    wsObj.Url = r_urlServico;
+                    wsObj.ClientCertificates.Add(p_certificado);
                     if (p_proxy != null)
                     {
-                        wcfNFeInutilizacao4.Proxy = p_proxy;
+                        wsObj.Proxy = p_proxy;
                     }
 
-                    r_wsTimeOut = wcfNFeInutilizacao4.Timeout;
+                    r_wsTimeOut = wsObj.Timeout;
 
-                    r_respostaWS = wcfNFeInutilizacao4.nfeInutilizacaoNF(p_xmlAEnviar);
-                    r_metodoInvocado = wcfNFeInutilizacao4.ToString();
+                    r_respostaWS = wsObj.nfeInutilizacaoNF(p_xmlAEnviar);
+                    r_metodoInvocado = wsObj.ToString();
                 }
 
-                DisposeWS(ref wcfNFeInutilizacao4);
+                DisposeWS(ref wsObj);
             }
             else if (p_servidor == "RS")
             {
-                DordaLia.WebReferences.NFeInutilizacao.RS.NFeInutilizacao4 wcfNFeInutilizacao4 = new WebReferences.NFeInutilizacao.RS.NFeInutilizacao4();
-                wcfNFeInutilizacao4.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
+                DordaLia.WebReferences.NFeInutilizacao.RS.NFeInutilizacao4 wsObj = new WebReferences.NFeInutilizacao.RS.NFeInutilizacao4();
+                wsObj.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
 
                 #region url ambos os servicos
                 if (p_modeloDocumentoFiscal == "55")
@@ -552,25 +552,25 @@ namespace DordaLia.Services
                 r_semInternet = Ping.SemInternet(r_urlServico);
                 if (!r_semInternet)
                 {
-                    wcfNFeInutilizacao4.Url = r_urlServico;
-                    wcfNFeInutilizacao4.ClientCertificates.Add(p_certificado);
+                    wsObj.Url = r_urlServico;
+                    wsObj.ClientCertificates.Add(p_certificado);
                     if (p_proxy != null)
                     {
-                        wcfNFeInutilizacao4.Proxy = p_proxy;
+                        wsObj.Proxy = p_proxy;
                     }
 
-                    r_wsTimeOut = wcfNFeInutilizacao4.Timeout;
+                    r_wsTimeOut = wsObj.Timeout;
 
-                    r_respostaWS = wcfNFeInutilizacao4.nfeInutilizacaoNF(p_xmlAEnviar);
-                    r_metodoInvocado = wcfNFeInutilizacao4.ToString();
+                    r_respostaWS = wsObj.nfeInutilizacaoNF(p_xmlAEnviar);
+                    r_metodoInvocado = wsObj.ToString();
                 }
 
-                DisposeWS(ref wcfNFeInutilizacao4);
+                DisposeWS(ref wsObj);
             }
             else if (p_servidor == "SP")
             {
-                DordaLia.WebReferences.NFeInutilizacao.SP.NFeInutilizacao4 wcfNFeInutilizacao4 = new WebReferences.NFeInutilizacao.SP.NFeInutilizacao4();
-                wcfNFeInutilizacao4.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
+                DordaLia.WebReferences.NFeInutilizacao.SP.NFeInutilizacao4 wsObj = new WebReferences.NFeInutilizacao.SP.NFeInutilizacao4();
+                wsObj.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
 
                 #region url ambos os servicos
                 if (p_modeloDocumentoFiscal == "55")
@@ -600,27 +600,27 @@ namespace DordaLia.Services
                 r_semInternet = Ping.SemInternet(r_urlServico);
                 if (!r_semInternet)
                 {
-                    wcfNFeInutilizacao4.Url = r_urlServico;
-                    wcfNFeInutilizacao4.ClientCertificates.Add(p_certificado);
+                    wsObj.Url = r_urlServico;
+                    wsObj.ClientCertificates.Add(p_certificado);
                     if (p_proxy != null)
                     {
-                        wcfNFeInutilizacao4.Proxy = p_proxy;
+                        wsObj.Proxy = p_proxy;
                     }
 
-                    r_wsTimeOut = wcfNFeInutilizacao4.Timeout;
+                    r_wsTimeOut = wsObj.Timeout;
 
-                    r_respostaWS = wcfNFeInutilizacao4.nfeInutilizacaoNF(p_xmlAEnviar);
-                    r_metodoInvocado = wcfNFeInutilizacao4.ToString();
+                    r_respostaWS = wsObj.nfeInutilizacaoNF(p_xmlAEnviar);
+                    r_metodoInvocado = wsObj.ToString();
                 }
 
-                DisposeWS(ref wcfNFeInutilizacao4);
+                DisposeWS(ref wsObj);
             }
             else if (p_servidor == "SVAN")
             {
                 // The SVAN, SVRS, SVCAN and SVCRS branches follow the same steps as AM, each with
                 // its own client type and URL constants.
-                DordaLia.WebReferences.NFeInutilizacao.SVAN.NFeInutilizacao4 wcfNFeInutilizacao4 = new WebReferences.NFeInutilizacao.SVAN.NFeInutilizacao4();
-                wcfNFeInutilizacao4.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
+                DordaLia.WebReferences.NFeInutilizacao.SVAN.NFeInutilizacao4 wsObj = new WebReferences.NFeInutilizacao.SVAN.NFeInutilizacao4();
+                wsObj.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
 
                 #region url ambos os servicos
                 if (p_modeloDocumentoFiscal == "55")
@@ -650,25 +650,25 @@ namespace DordaLia.Services
                 r_semInternet = Ping.SemInternet(r_urlServico);
                 if (!r_semInternet)
                 {
-                    wcfNFeInutilizacao4.Url = r_urlServico;
-                    wcfNFeInutilizacao4.ClientCertificates.Add(p_certificado);
+                    wsObj.Url = r_urlServico;
+                    wsObj.ClientCertificates.Add(p_certificado);
                     if (p_proxy != null)
                     {
-                        wcfNFeInutilizacao4.Proxy = p_proxy;
+                        wsObj.Proxy = p_proxy;
                     }
 
-                    r_wsTimeOut = wcfNFeInutilizacao4.Timeout;
+                    r_wsTimeOut = wsObj.Timeout;
 
-                    r_respostaWS = wcfNFeInutilizacao4.nfeInutilizacaoNF(p_xmlAEnviar);
-                    r_metodoInvocado = wcfNFeInutilizacao4.ToString();
+                    r_respostaWS = wsObj.nfeInutilizacaoNF(p_xmlAEnviar);
+                    r_metodoInvocado = wsObj.ToString();
                 }
 
-                DisposeWS(ref wcfNFeInutilizacao4);
+                DisposeWS(ref wsObj);
             }
             else if (p_servidor == "SVRS")
             {
-                DordaLia.WebReferences.NFeInutilizacao.SVRS.NFeInutilizacao4 wcfNFeInutilizacao4 = new WebReferences.NFeInutilizacao.SVRS.NFeInutilizacao4();
-                wcfNFeInutilizacao4.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
+                DordaLia.WebReferences.NFeInutilizacao.SVRS.NFeInutilizacao4 wsObj = new WebReferences.NFeInutilizacao.SVRS.NFeInutilizacao4();
+                wsObj.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
 
                 #region url ambos os servicos
                 if (p_modeloDocumentoFiscal == "55")
@@ -698,25 +698,25 @@ namespace DordaLia.Services
                 r_semInternet = Ping.SemInternet(r_urlServico);
                 if (!r_semInternet)
                 {
-                    wcfNFeInutilizacao4.Url = r_urlServico;
-                    wcfNFeInutilizacao4.ClientCertificates.Add(p_certificado);
+                    wsObj.Url = r_urlServico;
+                    wsObj.ClientCertificates.Add(p_certificado);
                     if (p_proxy != null)
                     {
-                        wcfNFeInutilizacao4.Proxy = p_proxy;
+                        wsObj.Proxy = p_proxy;
                     }
 
-                    r_wsTimeOut = wcfNFeInutilizacao4.Timeout;
+                    r_wsTimeOut = wsObj.Timeout;
 
-                    r_respostaWS = wcfNFeInutilizacao4.nfeInutilizacaoNF(p_xmlAEnviar);
-                    r_metodoInvocado = wcfNFeInutilizacao4.ToString();
+                    r_respostaWS = wsObj.nfeInutilizacaoNF(p_xmlAEnviar);
+                    r_metodoInvocado = wsObj.ToString();
                 }
 
-                DisposeWS(ref wcfNFeInutilizacao4);
+                DisposeWS(ref wsObj);
             }
             else if (p_servidor == "SVCAN")
             {
-                DordaLia.WebReferences.NFeInutilizacao.SVCAN.NFeInutilizacao4 wcfNFeInutilizacao4 = new WebReferences.NFeInutilizacao.SVCAN.NFeInutilizacao4();
-                wcfNFeInutilizacao4.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
+                DordaLia.WebReferences.NFeInutilizacao.SVCAN.NFeInutilizacao4 wsObj = new WebReferences.NFeInutilizacao.SVCAN.NFeInutilizacao4();
+                wsObj.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
 
                 #region url ambos os servicos
                 if (p_modeloDocumentoFiscal == "55")
@@ -746,25 +746,25 @@ namespace DordaLia.Services
                 r_semInternet = Ping.SemInternet(r_urlServico);
                 if (!r_semInternet)
                 {
-                    wcfNFeInutilizacao4.Url = r_urlServico;
-                    wcfNFeInutilizacao4.ClientCertificates.Add(p_certificado);
+                    wsObj.Url = r_urlServico;
+                    wsObj.ClientCertificates.Add(p_certificado);
                     if (p_proxy != null)
                     {
-                        wcfNFeInutilizacao4.Proxy = p_proxy;
+                        wsObj.Proxy = p_proxy;
                     }
 
-                    r_wsTimeOut = wcfNFeInutilizacao4.Timeout;
+                    r_wsTimeOut = wsObj.Timeout;
 
-                    r_respostaWS = wcfNFeInutilizacao4.nfeInutilizacaoNF(p_xmlAEnviar);
-                    r_metodoInvocado = wcfNFeInutilizacao4.ToString();
+                    r_respostaWS = wsObj.nfeInutilizacaoNF(p_xmlAEnviar);
+                    r_metodoInvocado = wsObj.ToString();
                 }
 
-                DisposeWS(ref wcfNFeInutilizacao4);
+                DisposeWS(ref wsObj);
             }
             else if (p_servidor == "SVCRS")
             {
-                DordaLia.WebReferences.NFeInutilizacao.SVCRS.NFeInutilizacao4 wcfNFeInutilizacao4 = new WebReferences.NFeInutilizacao.SVCRS.NFeInutilizacao4();
-                wcfNFeInutilizacao4.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
+                DordaLia.WebReferences.NFeInutilizacao.SVCRS.NFeInutilizacao4 wsObj = new WebReferences.NFeInutilizacao.SVCRS.NFeInutilizacao4();
+                wsObj.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
 
                 #region url ambos os servicos
                 if (p_modeloDocumentoFiscal == "55")
@@ -794,20 +794,20 @@ namespace DordaLia.Services
                 r_semInternet = Ping.SemInternet(r_urlServico);
                 if (!r_semInternet)
                 {
-                    wcfNFeInutilizacao4.Url = r_urlServico;
-                    wcfNFeInutilizacao4.ClientCertificates.Add(p_certificado);
+                    wsObj.Url = r_urlServico;
+                    wsObj.ClientCertificates.Add(p_certificado);
                     if (p_proxy != null)
                     {
-                        wcfNFeInutilizacao4.Proxy = p_proxy;
+                        wsObj.Proxy = p_proxy;
                     }
 
-                    r_wsTimeOut = wcfNFeInutilizacao4.Timeout;
+                    r_wsTimeOut = wsObj.Timeout;
 
-                    r_respostaWS = wcfNFeInutilizacao4.nfeInutilizacaoNF(p_xmlAEnviar);
-                    r_metodoInvocado = wcfNFeInutilizacao4.ToString();
+                    r_respostaWS = wsObj.nfeInutilizacaoNF(p_xmlAEnviar);
+                    r_metodoInvocado = wsObj.ToString();
                 }
 
-                DisposeWS(ref wcfNFeInutilizacao4);
+                DisposeWS(ref wsObj);
             }
         }
 

@@ -376,11 +376,11 @@ namespace DordaLia.Services
 
                     // This proxy takes and returns a wrapper object instead of a bare node. The
                     // query goes into Any[0], and the reply is read from Any[0] of the result.
-                    var objetoW = new WebReferences.NFeRetAutorizacao.MS.nfeDadosMsg();
-                    objetoW.Any[0] = p_xmlAEnviar;
+                    var dadosMsg = new WebReferences.NFeRetAutorizacao.MS.nfeDadosMsg();
+                    dadosMsg.Any[0] = p_xmlAEnviar;
 
                     var respostaWS =
-                        WSServico.nfeRetAutorizacaoLote(objetoW);
+                        WSServico.nfeRetAutorizacaoLote(dadosMsg);
 
                     // Only the first element of the reply is kept; any further elements in Any are
                     // not returned.

@@ -38,7 +38,7 @@ namespace DordaLia.Services.MdfeServices
 
             // Only model 58 is sent. For any other model, r_respostaWS, r_wsTimeOut and
             // r_metodoInvocado keep their incoming values.
-            if (modeloDocumento == 58 && !r_semInternet)
+            if (modeloDocumento == (int)Enums.Modelo.Modelo58 && !r_semInternet)
             {
                 var WSServico = new MDFeRecepcaoSincWebReference.MDFeRecepcaoSinc();
 
@@ -67,10 +67,10 @@ namespace DordaLia.Services.MdfeServices
 
 
                 // The service receives the document as gzip bytes encoded as base64 text.
-                var xml = CompactarXml(p_xmlAEnviar.OuterXml);
+                var xmlCompactado = CompactarXml(p_xmlAEnviar.OuterXml);
 
                 r_respostaWS =
-                        WSServico.mdfeRecepcao(xml);
+                        WSServico.mdfeRecepcao(xmlCompactado);
 
                 r_metodoInvocado = WSServico.ToString();
             }
@@ -91,7 +91,7 @@ namespace DordaLia.Services.MdfeServices
                 stream.Position = 0;
                 int count = 0;
                 int lidos;
-                byte[] cnpj;
+                byte[] descompactados;
 
                 // A single Read may return only part of the data, so it reads until the end.
                 using (var gzipStream = new GZipStream(stream, CompressionMode.Decompress))
@@ -102,10 +102,9 @@ namespace DordaLia.Services.MdfeServices
                     }
                 }
 
-                cnpj = new byte[count];
-                Array.Copy(buffer, cnpj, count);
-                var resultadoFinal = Encoding.UTF8.GetString(cnpj);
-                return resultadoFinal;
+                descompactados = new byte[count];
+                Array.Copy(buffer, descompactados, count);
+                return Encoding.UTF8.GetString(descompactados);
             }
         }
 
@@ -121,8 +120,7 @@ namespace DordaLia.Services.MdfeServices
                 {
                     gzipStream.Write(inputStringBytes, 0, inputStringBytes.Length);
                 }
-                var resultadoFinal = Convert.ToBase64String(stream.ToArray());
-                return resultadoFinal;
+                return Convert.ToBase64String(stream.ToArray());
             }
         }
 

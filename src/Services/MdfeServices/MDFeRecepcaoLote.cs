@@ -28,7 +28,7 @@ namespace DordaLia.Services.MdfeServices
             r_urlServico = p_homologacao == true ? Url.Nacional_MDFe_H_MDFeRecepcaoLote : Url.Nacional_MDFe_P_MDFeRecepcaoLote;
             r_semInternet = Ping.SemInternet(r_urlServico);
 
-            if (modeloDocumento == 58 && !r_semInternet)
+            if (modeloDocumento == (int)Enums.Modelo.Modelo58 && !r_semInternet)
             {
                 var WSServico = new MDFeRecepcaoWebReference.MDFeRecepcao();
                 var cabec = new MDFeRecepcaoWebReference.mdfeCabecMsg();
