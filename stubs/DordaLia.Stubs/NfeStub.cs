@@ -35,20 +35,20 @@ namespace DordaLia.Stubs
             {
                 XElement d = XElement.Parse(documento.OuterXml, LoadOptions.PreserveWhitespace);
                 XNamespace ns = d.Name.Namespace;
-                string tpAmb = V(d, "tpAmb"), cUF = V(d, "cUF");
+                string tpAmb = Texto(d, "tpAmb"), cUF = Texto(d, "cUF");
                 XElement resposta;
                 switch (d.Name.LocalName)
                 {
                     case "enviNFe":
                         string nRec = cUF + "1" + (++sequencia).ToString("D12");
                         var prots = d.Elements(ns + "NFe").Select(n => Autorizar(n, nRec)).ToList();
-                        resposta = V(d, "indSinc") == "1"
+                        resposta = Texto(d, "indSinc") == "1"
                             ? Doc(ns, "retEnviNFe", "4.00", prots, "tpAmb", tpAmb, "verAplic", VerAplic, "cStat", "104", "xMotivo", "Lote processado", "cUF", cUF, "dhRecbto", Agora())
                             : Doc(ns, "retEnviNFe", "4.00", new XElement(ns + "infRec", Campos(ns, "nRec", nRec, "tMed", "1")),
                                   "tpAmb", tpAmb, "verAplic", VerAplic, "cStat", "103", "xMotivo", "Lote recebido com sucesso", "cUF", cUF, "dhRecbto", Agora());
                         break;
                     case "consReciNFe":
-                        string recibo = V(d, "nRec");
+                        string recibo = Texto(d, "nRec");
                         var lote = notas.Values.Where(n => n.Recibo == recibo).Select(n => n.Prot).ToList();
                         resposta = Doc(ns, "retConsReciNFe", "4.00", lote, "tpAmb", tpAmb, "verAplic", VerAplic, "nRec", recibo,
                             "cStat", lote.Any() ? "104" : "106", "xMotivo", lote.Any() ? "Lote processado" : "Lote não localizado",
@@ -61,13 +61,13 @@ namespace DordaLia.Stubs
                     case "inutNFe":
                         resposta = new XElement(ns + "retInutNFe", new XAttribute("versao", "4.00"), new XElement(ns + "infInut",
                             Campos(ns, "tpAmb", tpAmb, "verAplic", VerAplic, "cStat", "102", "xMotivo", "Inutilização de número homologado", "cUF", cUF,
-                                "ano", V(d, "ano"), "CNPJ", V(d, "CNPJ"), "mod", V(d, "mod"), "serie", V(d, "serie"), "nNFIni", V(d, "nNFIni"),
-                                "nNFFin", V(d, "nNFFin"), "dhRecbto", Agora(), "nProt", Protocolo(cUF))));
+                                "ano", Texto(d, "ano"), "CNPJ", Texto(d, "CNPJ"), "mod", Texto(d, "mod"), "serie", Texto(d, "serie"), "nNFIni", Texto(d, "nNFIni"),
+                                "nNFFin", Texto(d, "nNFFin"), "dhRecbto", Agora(), "nProt", Protocolo(cUF))));
                         break;
                     case "consSitNFe":
-                        string chave = V(d, "chNFe");
+                        string chave = Texto(d, "chNFe");
                         notas.TryGetValue(chave, out Nota nota);
-                        bool cancelada = nota != null && nota.Eventos.Any(e => V(e, "tpEvento") == "110111");
+                        bool cancelada = nota != null && nota.Eventos.Any(e => Texto(e, "tpEvento") == "110111");
                         resposta = Doc(ns, "retConsSitNFe", "4.00", nota == null ? null : new[] { nota.Prot }.Concat(nota.Eventos),
                             "tpAmb", tpAmb, "verAplic", VerAplic,
                             "cStat", nota == null ? "217" : cancelada ? "101" : "100",
@@ -76,13 +76,13 @@ namespace DordaLia.Stubs
                         break;
                     case "envEvento":
                         var retornos = d.Elements(ns + "evento").Select(e => Evento(ns, e)).ToList();
-                        resposta = Doc(ns, "retEnvEvento", "1.00", retornos, "idLote", V(d, "idLote"), "tpAmb", tpAmb, "verAplic", VerAplic,
-                            "cOrgao", V(d, "cOrgao"), "cStat", "128", "xMotivo", "Lote de evento processado");
+                        resposta = Doc(ns, "retEnvEvento", "1.00", retornos, "idLote", Texto(d, "idLote"), "tpAmb", tpAmb, "verAplic", VerAplic,
+                            "cOrgao", Texto(d, "cOrgao"), "cStat", "128", "xMotivo", "Lote de evento processado");
                         break;
                     case "distDFeInt":
                         // NF-e addressed to that CNPJ, by last NSU, one NSU or key. The stand-in
                         // authorizes no CT-e, so the CT-e distribution finds none past the request's NSU.
-                        string cnpj = V(d, "CNPJ") ?? V(d, "CPF"), ult = V(d, "ultNSU"), um = V(d, "NSU"), ch = V(d, "chNFe");
+                        string cnpj = Texto(d, "CNPJ") ?? Texto(d, "CPF"), ult = Texto(d, "ultNSU"), um = Texto(d, "NSU"), ch = Texto(d, "chNFe");
                         var doDestinatario = ns == NfeNs ? notas.Values.Where(n => n.Destinatario == cnpj).ToList() : new List<Nota>();
                         var achados = doDestinatario.Where(n => ult != null ? n.Nsu > long.Parse(ult) : um != null ? n.Nsu == long.Parse(um) : n.Chave == ch)
                             .OrderBy(n => n.Nsu).Take(50).ToList();
@@ -109,8 +109,8 @@ namespace DordaLia.Stubs
             XElement inf = nfe.Element(ns + "infNFe");
             string chave = ((string)inf.Attribute("Id")).Substring(3);
             var prot = new XElement(ns + "protNFe", new XAttribute("versao", "4.00"), new XElement(ns + "infProt",
-                Campos(ns, "tpAmb", V(inf, "tpAmb"), "verAplic", VerAplic, "chNFe", chave, "dhRecbto", Agora(), "nProt", Protocolo(chave.Substring(0, 2)),
-                    "digVal", V(nfe, "DigestValue"), "cStat", "100", "xMotivo", "Autorizado o uso da NF-e")));
+                Campos(ns, "tpAmb", Texto(inf, "tpAmb"), "verAplic", VerAplic, "chNFe", chave, "dhRecbto", Agora(), "nProt", Protocolo(chave.Substring(0, 2)),
+                    "digVal", Texto(nfe, "DigestValue"), "cStat", "100", "xMotivo", "Autorizado o uso da NF-e")));
             notas[chave] = new Nota
             {
                 Chave = chave, Recibo = nRec, NFe = nfe, Prot = prot, Nsu = ++nsu,
@@ -123,12 +123,12 @@ namespace DordaLia.Stubs
         // Registers one event: 135 on a key it authorized (kept for later queries), 136 otherwise.
         private static XElement Evento(XNamespace ns, XElement evento)
         {
-            string chave = V(evento, "chNFe");
+            string chave = Texto(evento, "chNFe");
             notas.TryGetValue(chave, out Nota nota);
             var ret = new XElement(ns + "retEvento", new XAttribute("versao", "1.00"), new XElement(ns + "infEvento",
-                Campos(ns, "tpAmb", V(evento, "tpAmb"), "verAplic", VerAplic, "cOrgao", V(evento, "cOrgao"), "cStat", nota != null ? "135" : "136",
+                Campos(ns, "tpAmb", Texto(evento, "tpAmb"), "verAplic", VerAplic, "cOrgao", Texto(evento, "cOrgao"), "cStat", nota != null ? "135" : "136",
                     "xMotivo", nota != null ? "Evento registrado e vinculado a NF-e" : "Evento registrado, mas não vinculado a NF-e",
-                    "chNFe", chave, "tpEvento", V(evento, "tpEvento"), "xEvento", V(evento, "descEvento"), "nSeqEvento", V(evento, "nSeqEvento"),
+                    "chNFe", chave, "tpEvento", Texto(evento, "tpEvento"), "xEvento", Texto(evento, "descEvento"), "nSeqEvento", Texto(evento, "nSeqEvento"),
                     "dhRegEvento", Agora(), "nProt", Protocolo(chave.Substring(0, 2)))));
             nota?.Eventos.Add(new XElement(ns + "procEventoNFe", new XAttribute("versao", "1.00"), evento, ret));
             return ret;
@@ -146,7 +146,7 @@ namespace DordaLia.Stubs
                 if (pares[i + 1] != null) yield return new XElement(ns + pares[i], pares[i + 1]);
         }
 
-        private static string V(XElement e, string nome)
+        private static string Texto(XElement e, string nome)
         {
             return e.Descendants().FirstOrDefault(x => x.Name.LocalName == nome)?.Value;
         }

@@ -10,7 +10,7 @@ using Xunit;
 namespace DordaLia.Tests
 {
     /// <summary>
-    /// What every job test runs against: the test certificate in the user's store (made by
+    /// What every test runs against: the test certificate in the user's store (made by
     /// stubs/make-test-cert.sh), the stand-in of stubs/ started in-process, and the library
     /// pointed at it.
     /// </summary>

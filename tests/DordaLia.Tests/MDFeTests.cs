@@ -11,7 +11,7 @@ using Xunit;
 
 namespace DordaLia.Tests
 {
-    /// <summary>MDF-e jobs (rows 10-18 of JOBS.md) through QualelorMDFe3, against the stand-in.</summary>
+    /// <summary>The MDF-e services through QualelorMDFe3, against the stand-in.</summary>
     public class MDFeTests
     {
         private const string Ns = "http://www.portalfiscal.inf.br/mdfe";
@@ -51,7 +51,7 @@ namespace DordaLia.Tests
             return doc;
         }
 
-        private static string V(XmlDocument doc, string caminho)
+        private static string Texto(XmlDocument doc, string caminho)
         {
             var ns = new XmlNamespaceManager(doc.NameTable);
             ns.AddNamespace("m", Ns);
@@ -63,17 +63,17 @@ namespace DordaLia.Tests
         {
             string chave = Chave(Cnpj());
             var r = Enviar("MDFeRecepcaoSinc", Manifesto(chave, "11111111000191"));
-            Assert.Equal("104", V(r, "/m:retMDFe/m:cStat"));
-            Assert.Equal("43", V(r, "/m:retMDFe/m:cUF"));
-            Assert.Equal(chave, V(r, "/m:retMDFe/m:protMDFe/m:infProt/m:chMDFe"));
-            Assert.Equal("100", V(r, "/m:retMDFe/m:protMDFe/m:infProt/m:cStat"));
+            Assert.Equal("104", Texto(r, "/m:retMDFe/m:cStat"));
+            Assert.Equal("43", Texto(r, "/m:retMDFe/m:cUF"));
+            Assert.Equal(chave, Texto(r, "/m:retMDFe/m:protMDFe/m:infProt/m:chMDFe"));
+            Assert.Equal("100", Texto(r, "/m:retMDFe/m:protMDFe/m:infProt/m:cStat"));
         }
 
         private static string EnviarLote(string chave)
         {
             var r = Enviar("MDFeRecepcao", "<enviMDFe xmlns=\"" + Ns + "\" versao=\"3.00\"><idLote>1</idLote>" + Manifesto(chave, Cnpj(), false) + "</enviMDFe>");
-            Assert.Equal("103", V(r, "/m:retEnviMDFe/m:cStat"));
-            return V(r, "/m:retEnviMDFe/m:infRec/m:nRec");
+            Assert.Equal("103", Texto(r, "/m:retEnviMDFe/m:cStat"));
+            return Texto(r, "/m:retEnviMDFe/m:infRec/m:nRec");
         }
 
         [Fact]
@@ -88,9 +88,9 @@ namespace DordaLia.Tests
             string chave = Chave(Cnpj());
             string nRec = EnviarLote(chave);
             var r = Enviar("MDFeRetRecepcao", "<consReciMDFe xmlns=\"" + Ns + "\" versao=\"3.00\"><tpAmb>2</tpAmb><nRec>" + nRec + "</nRec></consReciMDFe>");
-            Assert.Equal(nRec, V(r, "/m:retConsReciMDFe/m:nRec"));
-            Assert.Equal(chave, V(r, "/m:retConsReciMDFe/m:protMDFe/m:infProt/m:chMDFe"));
-            Assert.Equal("100", V(r, "/m:retConsReciMDFe/m:protMDFe/m:infProt/m:cStat"));
+            Assert.Equal(nRec, Texto(r, "/m:retConsReciMDFe/m:nRec"));
+            Assert.Equal(chave, Texto(r, "/m:retConsReciMDFe/m:protMDFe/m:infProt/m:chMDFe"));
+            Assert.Equal("100", Texto(r, "/m:retConsReciMDFe/m:protMDFe/m:infProt/m:cStat"));
         }
 
         [Fact]
@@ -99,9 +99,9 @@ namespace DordaLia.Tests
             string chave = Chave(Cnpj());
             Enviar("MDFeRecepcaoSinc", Manifesto(chave, Cnpj()));
             var r = Enviar("MDFeRecepcaoEvento", Evento(chave, "110112"));
-            Assert.Equal("135", V(r, "/m:retEventoMDFe/m:infEvento/m:cStat"));
-            Assert.Equal(chave, V(r, "/m:retEventoMDFe/m:infEvento/m:chMDFe"));
-            Assert.Equal("110112", V(r, "/m:retEventoMDFe/m:infEvento/m:tpEvento"));
+            Assert.Equal("135", Texto(r, "/m:retEventoMDFe/m:infEvento/m:cStat"));
+            Assert.Equal(chave, Texto(r, "/m:retEventoMDFe/m:infEvento/m:chMDFe"));
+            Assert.Equal("110112", Texto(r, "/m:retEventoMDFe/m:infEvento/m:tpEvento"));
         }
 
         [Fact]
@@ -112,34 +112,34 @@ namespace DordaLia.Tests
             Enviar("MDFeRecepcaoSinc", Manifesto(encerrado, Cnpj()));
             var r = Enviar("MDFeConsulta", Consulta(cancelado));
             Assert.Equal("retConsSitMDFe", r.DocumentElement.LocalName);
-            Assert.Equal("100", V(r, "/m:retConsSitMDFe/m:cStat"));
-            Assert.Equal(cancelado, V(r, "/m:retConsSitMDFe/m:protMDFe/m:infProt/m:chMDFe"));
+            Assert.Equal("100", Texto(r, "/m:retConsSitMDFe/m:cStat"));
+            Assert.Equal(cancelado, Texto(r, "/m:retConsSitMDFe/m:protMDFe/m:infProt/m:chMDFe"));
             Enviar("MDFeRecepcaoEvento", Evento(cancelado, "110111"));
             Enviar("MDFeRecepcaoEvento", Evento(encerrado, "110112"));
-            Assert.Equal("101", V(Enviar("MDFeConsulta", Consulta(cancelado)), "/m:retConsSitMDFe/m:cStat"));
-            Assert.Equal("132", V(Enviar("MDFeConsulta", Consulta(encerrado)), "/m:retConsSitMDFe/m:cStat"));
-            Assert.Equal("217", V(Enviar("MDFeConsulta", Consulta(Chave(Cnpj()))), "/m:retConsSitMDFe/m:cStat"));
+            Assert.Equal("101", Texto(Enviar("MDFeConsulta", Consulta(cancelado)), "/m:retConsSitMDFe/m:cStat"));
+            Assert.Equal("132", Texto(Enviar("MDFeConsulta", Consulta(encerrado)), "/m:retConsSitMDFe/m:cStat"));
+            Assert.Equal("217", Texto(Enviar("MDFeConsulta", Consulta(Chave(Cnpj()))), "/m:retConsSitMDFe/m:cStat"));
         }
 
         [Fact]
         public void StatusServico_EmOperacaoParaOUfDoCabecalho()
         {
             var r = Enviar("MDFeStatusServico", "<consStatServMDFe xmlns=\"" + Ns + "\" versao=\"3.00\"><tpAmb>2</tpAmb><xServ>STATUS</xServ></consStatServMDFe>", "SP");
-            Assert.Equal("107", V(r, "/m:retConsStatServMDFe/m:cStat"));
-            Assert.Equal("35", V(r, "/m:retConsStatServMDFe/m:cUF"));
-            Assert.Equal("2", V(r, "/m:retConsStatServMDFe/m:tpAmb"));
+            Assert.Equal("107", Texto(r, "/m:retConsStatServMDFe/m:cStat"));
+            Assert.Equal("35", Texto(r, "/m:retConsStatServMDFe/m:cUF"));
+            Assert.Equal("2", Texto(r, "/m:retConsStatServMDFe/m:tpAmb"));
         }
 
         [Fact]
         public void ConsNaoEnc_ListaOsManifestosAbertosDoCnpj()
         {
             string cnpj = Cnpj(), chave = Chave(cnpj);
-            Assert.Equal("112", V(Enviar("MDFeConsNaoEnc", NaoEncerrados(cnpj)), "/m:retConsMDFeNaoEnc/m:cStat"));
-            string nProt = V(Enviar("MDFeRecepcaoSinc", Manifesto(chave, cnpj)), "//m:nProt");
+            Assert.Equal("112", Texto(Enviar("MDFeConsNaoEnc", NaoEncerrados(cnpj)), "/m:retConsMDFeNaoEnc/m:cStat"));
+            string nProt = Texto(Enviar("MDFeRecepcaoSinc", Manifesto(chave, cnpj)), "//m:nProt");
             var r = Enviar("MDFeConsNaoEnc", NaoEncerrados(cnpj));
-            Assert.Equal("111", V(r, "/m:retConsMDFeNaoEnc/m:cStat"));
-            Assert.Equal(chave, V(r, "/m:retConsMDFeNaoEnc/m:infMDFe/m:chMDFe"));
-            Assert.Equal(nProt, V(r, "/m:retConsMDFeNaoEnc/m:infMDFe/m:nProt"));
+            Assert.Equal("111", Texto(r, "/m:retConsMDFeNaoEnc/m:cStat"));
+            Assert.Equal(chave, Texto(r, "/m:retConsMDFeNaoEnc/m:infMDFe/m:chMDFe"));
+            Assert.Equal(nProt, Texto(r, "/m:retConsMDFeNaoEnc/m:infMDFe/m:nProt"));
         }
 
         [Fact]

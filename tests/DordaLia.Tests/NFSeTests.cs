@@ -20,7 +20,7 @@ namespace DordaLia.Tests
         [Fact]
         public void EmissaoNFSe_devolve_numero_da_nota_emitida_em_teste()
         {
-            string retorno = Emitir(1, Url, Ambiente.SenhaIpm, out bool semInternet, out int erro, out _);
+            string retorno = Emitir((int)ListaEmpresasNFSe.IPM, Url, Ambiente.SenhaIpm, out bool semInternet, out int erro, out _);
             Assert.Equal(0, erro);
             Assert.False(semInternet);
             Assert.Contains("<codigo>00001 - Sucesso</codigo>", retorno);
@@ -32,13 +32,13 @@ namespace DordaLia.Tests
         [Fact]
         public void ConsultaNFSe_devolve_a_nota_emitida()
         {
-            string emitida = Emitir(1, Url, Ambiente.SenhaIpm, out _, out _, out _);
+            string emitida = Emitir((int)ListaEmpresasNFSe.IPM, Url, Ambiente.SenhaIpm, out _, out _, out _);
             string numero = Regex.Match(emitida, "<numero_nfse>(.*?)<").Groups[1].Value;
             string codigo = Regex.Match(emitida, "<cod_verificador_autenticidade>(.*?)<").Groups[1].Value;
             string caminho = Ambiente.Arquivo("consulta.xml", "<nfse><pesquisa><numero>" + numero + "</numero><codigo_autenticidade>" + codigo + "</codigo_autenticidade></pesquisa></nfse>");
 
             bool semInternet = false; int erro = 0; string mensagem = null;
-            string retorno = new QualelorNFSe().ConsultaNFSe(Url, false, 1, Ambiente.UsuarioIpm, Ambiente.SenhaIpm, caminho, ref semInternet, ref erro, ref mensagem);
+            string retorno = new QualelorNFSe().ConsultaNFSe(Url, false, (int)ListaEmpresasNFSe.IPM, Ambiente.UsuarioIpm, Ambiente.SenhaIpm, caminho, ref semInternet, ref erro, ref mensagem);
             Assert.Equal(0, erro);
             Assert.Contains("<numero_nfse>" + numero + "</numero_nfse>", retorno);
             Assert.Contains("<cod_verificador_autenticidade>" + codigo + "</cod_verificador_autenticidade>", retorno);
@@ -47,7 +47,7 @@ namespace DordaLia.Tests
         [Fact]
         public void Senha_errada_outra_empresa_e_sem_internet()
         {
-            Assert.Null(Emitir(1, Url, "errada", out _, out int erro, out string mensagem));
+            Assert.Null(Emitir((int)ListaEmpresasNFSe.IPM, Url, "errada", out _, out int erro, out string mensagem));
             Assert.Equal(500, erro);
             Assert.Contains("401", mensagem);
 
@@ -57,7 +57,7 @@ namespace DordaLia.Tests
             Assert.Null(mensagem);
 
             // A host with a port counts as no internet: nothing is sent.
-            Assert.Null(Emitir(1, "http://localhost:80/ipm", "errada", out bool semInternet, out erro, out _));
+            Assert.Null(Emitir((int)ListaEmpresasNFSe.IPM, "http://localhost:80/ipm", "errada", out bool semInternet, out erro, out _));
             Assert.True(semInternet);
             Assert.Equal(0, erro);
         }

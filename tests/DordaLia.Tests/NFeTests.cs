@@ -39,7 +39,7 @@ namespace DordaLia.Tests
             return ret;
         }
 
-        private static string V(XmlElement e, string nome, int i = 0)
+        private static string Texto(XmlElement e, string nome, int i = 0)
         {
             return e.GetElementsByTagName(nome, e.NamespaceURI)[i]?.InnerText;
         }
@@ -61,9 +61,9 @@ namespace DordaLia.Tests
         {
             string chave = NovaChave();
             var ret = Enviar("NFeAutorizacao", EnviNFe("0", chave, dest), uf);
-            Assert.Equal("103", V(ret, "cStat"));
-            Assert.Equal("Lote recebido com sucesso", V(ret, "xMotivo"));
-            nRec = V(ret, "nRec");
+            Assert.Equal("103", Texto(ret, "cStat"));
+            Assert.Equal("Lote recebido com sucesso", Texto(ret, "xMotivo"));
+            nRec = Texto(ret, "nRec");
             Assert.Matches(@"^35\d{13}$", nRec);
             return chave;
         }
@@ -71,10 +71,10 @@ namespace DordaLia.Tests
         private static void ReciboAutoriza(string nRec, string chave, string uf)
         {
             var ret = Enviar("NFeRetAutorizacao", "<consReciNFe xmlns=\"" + Nfe + "\" versao=\"4.00\"><tpAmb>2</tpAmb><nRec>" + nRec + "</nRec></consReciNFe>", uf);
-            Assert.Equal("104", V(ret, "cStat"));
-            Assert.Equal(nRec, V(ret, "nRec"));
-            Assert.Equal(chave, V(ret, "chNFe"));
-            Assert.Equal("100", V(ret, "cStat", 1));
+            Assert.Equal("104", Texto(ret, "cStat"));
+            Assert.Equal(nRec, Texto(ret, "nRec"));
+            Assert.Equal(chave, Texto(ret, "chNFe"));
+            Assert.Equal("100", Texto(ret, "cStat", 1));
         }
 
         private static string Consulta(string chave)
@@ -105,13 +105,13 @@ namespace DordaLia.Tests
         {
             string chave = NovaChave();
             var ret = Enviar("NFeAutorizacao", EnviNFe("1", chave, Destinatario));
-            Assert.Equal("104", V(ret, "cStat"));
-            Assert.Equal("Lote processado", V(ret, "xMotivo"));
-            Assert.Equal(chave, V(ret, "chNFe"));
-            Assert.Equal("100", V(ret, "cStat", 1));
-            Assert.Equal("Autorizado o uso da NF-e", V(ret, "xMotivo", 1));
-            Assert.Matches(@"^135\d{12}$", V(ret, "nProt"));
-            Assert.False(string.IsNullOrEmpty(V(ret, "digVal")));
+            Assert.Equal("104", Texto(ret, "cStat"));
+            Assert.Equal("Lote processado", Texto(ret, "xMotivo"));
+            Assert.Equal(chave, Texto(ret, "chNFe"));
+            Assert.Equal("100", Texto(ret, "cStat", 1));
+            Assert.Equal("Autorizado o uso da NF-e", Texto(ret, "xMotivo", 1));
+            Assert.Matches(@"^135\d{12}$", Texto(ret, "nProt"));
+            Assert.False(string.IsNullOrEmpty(Texto(ret, "digVal")));
             Assert.Matches(@"^\d\d/\d\d/\d{4} \d\d:\d\d:\d\d,\d{3}$", File.ReadAllText(new Uri(ret.BaseURI).LocalPath + ".certExpirDate"));
         }
 
@@ -126,10 +126,10 @@ namespace DordaLia.Tests
         public void NFeStatusServico_em_operacao()
         {
             var ret = Enviar("NFeStatusServico", Status);
-            Assert.Equal("107", V(ret, "cStat"));
-            Assert.Equal("Serviço em Operação", V(ret, "xMotivo"));
-            Assert.Equal("2", V(ret, "tpAmb"));
-            Assert.Equal("35", V(ret, "cUF"));
+            Assert.Equal("107", Texto(ret, "cStat"));
+            Assert.Equal("Serviço em Operação", Texto(ret, "xMotivo"));
+            Assert.Equal("2", Texto(ret, "tpAmb"));
+            Assert.Equal("35", Texto(ret, "cUF"));
         }
 
         [Fact]
@@ -138,12 +138,12 @@ namespace DordaLia.Tests
             var ret = Enviar("NFeInutilizacao", "<inutNFe xmlns=\"" + Nfe + "\" versao=\"4.00\"><infInut Id=\"ID35241122233300018155001000000100000000199\"><tpAmb>2</tpAmb>"
                 + "<xServ>INUTILIZAR</xServ><cUF>35</cUF><ano>24</ano><CNPJ>" + Emitente + "</CNPJ><mod>55</mod><serie>1</serie><nNFIni>100</nNFIni><nNFFin>199</nNFFin>"
                 + "<xJust>Falha do sistema pulou a numeracao</xJust></infInut></inutNFe>");
-            Assert.Equal("102", V(ret, "cStat"));
-            Assert.Equal("Inutilização de número homologado", V(ret, "xMotivo"));
-            Assert.Equal(Emitente, V(ret, "CNPJ"));
-            Assert.Equal("100", V(ret, "nNFIni"));
-            Assert.Equal("199", V(ret, "nNFFin"));
-            Assert.Matches(@"^135\d{12}$", V(ret, "nProt"));
+            Assert.Equal("102", Texto(ret, "cStat"));
+            Assert.Equal("Inutilização de número homologado", Texto(ret, "xMotivo"));
+            Assert.Equal(Emitente, Texto(ret, "CNPJ"));
+            Assert.Equal("100", Texto(ret, "nNFIni"));
+            Assert.Equal("199", Texto(ret, "nNFFin"));
+            Assert.Matches(@"^135\d{12}$", Texto(ret, "nProt"));
         }
 
         [Fact]
@@ -151,10 +151,10 @@ namespace DordaLia.Tests
         {
             string chave = Lote(out _);
             var ret = Enviar("NFeConsulta", Consulta(chave));
-            Assert.Equal("100", V(ret, "cStat"));
-            Assert.Equal("Autorizado o uso da NF-e", V(ret, "xMotivo"));
-            Assert.Equal(chave, V(ret, "chNFe", 1)); // the one in protNFe
-            Assert.Equal("217", V(Enviar("NFeConsulta", Consulta(NovaChave())), "cStat"));
+            Assert.Equal("100", Texto(ret, "cStat"));
+            Assert.Equal("Autorizado o uso da NF-e", Texto(ret, "xMotivo"));
+            Assert.Equal(chave, Texto(ret, "chNFe", 1)); // the one in protNFe
+            Assert.Equal("217", Texto(Enviar("NFeConsulta", Consulta(NovaChave())), "cStat"));
         }
 
         [Fact]
@@ -162,12 +162,12 @@ namespace DordaLia.Tests
         {
             string chave = Lote(out _), outra = NovaChave();
             var ret = Enviar("RecepcaoEvento", Evento(chave, outra));
-            Assert.Equal("128", V(ret, "cStat"));
-            Assert.Equal("135", V(ret, "cStat", 1));
-            Assert.Equal("Evento registrado e vinculado a NF-e", V(ret, "xMotivo", 1));
-            Assert.Equal(chave, V(ret, "chNFe"));
-            Assert.Equal("136", V(ret, "cStat", 2)); // a key it never authorized
-            Assert.Equal("101", V(Enviar("NFeConsulta", Consulta(chave)), "cStat"));
+            Assert.Equal("128", Texto(ret, "cStat"));
+            Assert.Equal("135", Texto(ret, "cStat", 1));
+            Assert.Equal("Evento registrado e vinculado a NF-e", Texto(ret, "xMotivo", 1));
+            Assert.Equal(chave, Texto(ret, "chNFe"));
+            Assert.Equal("136", Texto(ret, "cStat", 2)); // a key it never authorized
+            Assert.Equal("101", Texto(Enviar("NFeConsulta", Consulta(chave)), "cStat"));
         }
 
         [Fact]
@@ -177,10 +177,10 @@ namespace DordaLia.Tests
             string chave = Lote(out _, dest);
             var ret = Enviar("NFeDistribuicaoDFe", "<distDFeInt xmlns=\"" + Nfe + "\" versao=\"1.01\"><tpAmb>2</tpAmb><cUFAutor>35</cUFAutor><CNPJ>" + dest
                 + "</CNPJ><distNSU><ultNSU>000000000000000</ultNSU></distNSU></distDFeInt>");
-            Assert.Equal("138", V(ret, "cStat"));
+            Assert.Equal("138", Texto(ret, "cStat"));
             var zip = (XmlElement)ret.GetElementsByTagName("docZip", Nfe)[0];
             Assert.Equal("procNFe_v4.00.xsd", zip.GetAttribute("schema"));
-            Assert.Equal(zip.GetAttribute("NSU"), V(ret, "ultNSU"));
+            Assert.Equal(zip.GetAttribute("NSU"), Texto(ret, "ultNSU"));
             using (var gzip = new GZipStream(new MemoryStream(Convert.FromBase64String(zip.InnerText)), CompressionMode.Decompress))
             {
                 string proc = new StreamReader(gzip).ReadToEnd();
@@ -194,9 +194,9 @@ namespace DordaLia.Tests
         {
             var ret = Enviar("CTeDistribuicaoDFe", "<distDFeInt xmlns=\"http://www.portalfiscal.inf.br/cte\" versao=\"1.00\"><tpAmb>2</tpAmb><cUFAutor>35</cUFAutor><CNPJ>"
                 + Emitente + "</CNPJ><distNSU><ultNSU>000000000000042</ultNSU></distNSU></distDFeInt>");
-            Assert.Equal("137", V(ret, "cStat"));
-            Assert.Equal("Nenhum documento localizado", V(ret, "xMotivo"));
-            Assert.Equal("000000000000042", V(ret, "ultNSU"));
+            Assert.Equal("137", Texto(ret, "cStat"));
+            Assert.Equal("Nenhum documento localizado", Texto(ret, "xMotivo"));
+            Assert.Equal("000000000000042", Texto(ret, "ultNSU"));
         }
 
         [Theory]
@@ -242,17 +242,17 @@ namespace DordaLia.Tests
         }
 
         [Theory]
-        [InlineData("", "NFeStatusServico", "cert", 3)]
-        [InlineData("falta", "NFeStatusServico", "cert", 3)]
-        [InlineData("ok", "", "cert", 11)]
-        [InlineData("ok", "NFeStatusServico", "", 4)]
-        [InlineData("ok", "NFeStatusServico", "0BADC0FFEE", 5)]
-        public void Erros_de_entrada(string arquivo, string servico, string serie, int codigo)
+        [InlineData("", "NFeStatusServico", "cert", Enums.RetCodes.R_NO_XMLSOURCE_FILE)]
+        [InlineData("falta", "NFeStatusServico", "cert", Enums.RetCodes.R_NO_XMLSOURCE_FILE)]
+        [InlineData("ok", "", "cert", Enums.RetCodes.R_NO_SERVICENAME)]
+        [InlineData("ok", "NFeStatusServico", "", Enums.RetCodes.R_INVALID_CERTIF_LOCATION)]
+        [InlineData("ok", "NFeStatusServico", "0BADC0FFEE", Enums.RetCodes.R_CERTIF_NOT_LOADED)]
+        public void Erros_de_entrada(string arquivo, string servico, string serie, Enums.RetCodes codigo)
         {
             string ok = Ambiente.Arquivo("status.xml", Status);
             string caminho = arquivo == "ok" ? ok : arquivo == "falta" ? ok + ".falta" : "";
             Assert.Equal("", Chamar(servico, "SP", caminho, serie == "cert" ? Ambiente.Serie : serie, out _, out int erro, out string mensagem));
-            Assert.Equal(codigo, erro);
+            Assert.Equal((int)codigo, erro);
             Assert.False(string.IsNullOrEmpty(mensagem));
             Assert.False(File.Exists(ok + ".response.xml"));
         }
@@ -274,7 +274,7 @@ namespace DordaLia.Tests
         {
             string arquivo = Ambiente.Arquivo("status.xml", Status);
             Assert.Equal("", Chamar("NFeQualquer", "SP", arquivo, Ambiente.Serie, out _, out int erro, out string mensagem));
-            Assert.Equal(13, erro);
+            Assert.Equal((int)Enums.RetCodes.R_INVALID_SERVICENAME, erro);
             Assert.StartsWith("Nome do Serviço não é um nome válido", mensagem);
         }
     }

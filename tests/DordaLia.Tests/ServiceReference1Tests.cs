@@ -4,7 +4,7 @@ using Xunit;
 
 namespace DordaLia.Tests
 {
-    /// <summary>Jobs 22-25: the NFS-e SOAP clients against the stand-in on /nfse.</summary>
+    /// <summary>The NFS-e SOAP clients against the stand-in on /nfse.</summary>
     public class ServiceReference1Tests
     {
         private static EndpointAddress Endereco(string servico)
